@@ -1,0 +1,9 @@
+namespace galmeRo.mSecure.Sync
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class SyncListener
+    {
+    }
+}
