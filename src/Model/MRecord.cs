@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using galmeRo.mSecure.Controllers.DataController;
-using galmeRo.mSecure.Controllers.DataController.DB;
 using galmeRo.mSecure.Utilities;
 using galmeRo.mSecure.Resources.Localization;
 

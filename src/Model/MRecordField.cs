@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using galmeRo.mSecure.Controllers.DataController.DB;
 
 namespace galmeRo.mSecure.Model
 {

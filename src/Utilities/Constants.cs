@@ -128,10 +128,10 @@ namespace galmeRo.mSecure.Utilities
 		{
 			// The format gives only the hours of the offset ("zz" yields "+05"), so the minutes
 			// are appended below. For +05:30 the result ends "+0530".
-			String sRetVal = dateTime.ToString("yyyy-MM-dd'T'HH.mm.sszz");
+			String sRetVal = dateTime.ToString("yyyy-MM-dd'T'HH.mm.sszz", CultureInfo.InvariantCulture);
 
 			//Get the time zone offset
-			string sTimeZoneOffset = dateTime.ToString("zzz");
+			string sTimeZoneOffset = dateTime.ToString("zzz", CultureInfo.InvariantCulture);
 
 			//If we have at least hours then append the last two characters to our return string
 			if (sTimeZoneOffset.Length == 5 || sTimeZoneOffset.Length == 6)

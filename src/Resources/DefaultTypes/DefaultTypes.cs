@@ -6,6 +6,8 @@ using galmeRo.mSecure.Resources.Localization;
 
 namespace galmeRo.mSecure.Resources.DefaultTypes
 {
+    using Localization = global::galmeRo.mSecure.Resources.Localization.Localization;
+
     public class DefaultTypes
     {
         /// <summary>
