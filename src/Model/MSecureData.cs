@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
+using galmeRo.mSecure.Controllers;
+using galmeRo.mSecure.Conversion;
 using galmeRo.mSecure.Resources.Localization;
 using galmeRo.mSecure.Utilities;
 
@@ -362,6 +364,39 @@ namespace galmeRo.mSecure.Model
             }
             SetDbFlagForAll();
             UpdateTypeFields();
+        }
+
+        #endregion
+
+        #region Loading
+
+        /// <summary>
+        /// Replaces the content with a backup's, read with the open vault's password.
+        /// </summary>
+        public void LoadFromXml(string xml)
+        {
+            replaceWith(new ImporterXML(DataController.DB.Converter).GetData(xml));
+        }
+
+        /// <summary>
+        /// Replaces the content with a sync file's; an empty password means the stored cloud
+        /// password.
+        /// </summary>
+        public void LoadFromDropbox(string xml, string password)
+        {
+            replaceWith(new ImporterDropbox(password).GetData(xml));
+        }
+
+        private void replaceWith(MSecureData data)
+        {
+            Types = data.Types;
+            Groups = data.Groups;
+            Records = data.Records;
+            DeletedTypesList = data.DeletedTypesList;
+            DeletedGroupsList = data.DeletedGroupsList;
+            DeletedRecordsList = data.DeletedRecordsList;
+            SetDbFlagForAll();
+            IsDirty = true;
         }
 
         #endregion

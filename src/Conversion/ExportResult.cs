@@ -1,0 +1,11 @@
+namespace galmeRo.mSecure.Conversion
+{
+    /// <summary>
+    /// The outcome of an export.
+    /// </summary>
+    public enum ExportResult
+    {
+        Success,
+        Failed
+    }
+}
