@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Deusty.Net
 {
@@ -30,7 +31,8 @@ namespace Deusty.Net
             listener = new TcpListener(IPAddress.Any, port);
             listener.Start();
             LocalPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            accept();
+            // Started on a pool thread, so the loop is tied to no caller's synchronization context.
+            Task.Run(accept);
         }
 
         /// <summary>
@@ -54,7 +56,7 @@ namespace Deusty.Net
             listener.Stop();
         }
 
-        private async void accept()
+        private async Task accept()
         {
             while (true)
             {

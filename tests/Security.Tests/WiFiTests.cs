@@ -31,6 +31,7 @@ namespace galmeRo.mSecure.Tests
 
         public void Dispose()
         {
+            SocketController.Socket.Close();
             form.Dispose();
         }
 
