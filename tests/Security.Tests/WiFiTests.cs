@@ -69,7 +69,8 @@ namespace galmeRo.mSecure.Tests
         {
             object sender = null;
             MSecureData received = null;
-            EventHandler<EventArgs<MSecureData>> handler = (s, e) => { sender = s; received = e.Data; };
+            bool working = false;
+            EventHandler<EventArgs<MSecureData>> handler = (s, e) => { sender = s; received = e.Data; working = SocketController.Working; };
             SocketController.DataIsChanged += handler;
             try
             {
@@ -81,7 +82,7 @@ namespace galmeRo.mSecure.Tests
             }
             Assert.Equal("mSecureData", sender);
             Assert.Equal("Bank", received.Records.Single().Description);
-            Assert.False(SocketController.Working);
+            Assert.True(working);
         }
 
         [Fact]
