@@ -49,9 +49,6 @@ namespace galmeRo.mSecure.Controllers
             MSecureData data = new MSecureData();
             DefaultTypes defaults = new DefaultTypes();
             defaults.AddDefaultTypes().ForEach(data.AddType);
-            data.AddType(defaults.AddIdentityType());
-            data.AddType(defaults.AddSocialSecurityType());
-            data.AddType(defaults.AddPassportType());
             data.AddGroup(new MGroup { GroupID = Constants.kPersonalGroupID, Name = Constants.kPersonalGroup });
             data.AddGroup(new MGroup { GroupID = Constants.kBusinessGroupID, Name = Constants.kBusinessGroup });
             DBSettings defaultSettings = mSettings.Settings.DBDefaults;
