@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using galmeRo.mSecure.Controllers;
 using galmeRo.mSecure.Model;
 using galmeRo.mSecure.Resources.Localization;
 using galmeRo.mSecure.Utilities;
@@ -106,6 +108,82 @@ namespace galmeRo.mSecure.Conversion
             }
             cells.Add(cell.ToString());
             return cells;
+        }
+
+        /// <summary>
+        /// Splits CSV text into its lines. A line break inside a quoted cell stays in the cell, so
+        /// that line runs on. Empty lines are dropped.
+        /// </summary>
+        protected List<string> readCSVLines(string text)
+        {
+            List<string> lines = new List<string>();
+            bool quoted = false;
+            int start = 0;
+            for (int i = 0; i <= text.Length; i++)
+            {
+                char c = i < text.Length ? text[i] : '\n';
+                if (c == '"')
+                {
+                    quoted = !quoted;
+                }
+                else if ((c == '\r' || c == '\n') && (!quoted || i == text.Length))
+                {
+                    if (i > start)
+                    {
+                        lines.Add(text.Substring(start, i - start));
+                    }
+                    start = i + 1;
+                }
+            }
+            return lines;
+        }
+
+        #endregion
+
+        #region Adding what was read
+
+        /// <summary>
+        /// Puts a value into the record under the type's field of that name, and adds the field to
+        /// the type when it lacks it. A value without a name goes under "Field n"; nothing is added
+        /// when both are empty.
+        /// </summary>
+        protected static void addField(MType type, MRecord record, string name, string value, int number)
+        {
+            if (name == string.Empty && value == string.Empty)
+            {
+                return;
+            }
+            if (name == string.Empty)
+            {
+                name = string.Format(Localization.Field_0, number);
+            }
+            MTypeField field = type.FindField(name) ?? type.AddField(name);
+            record.AddField(field.ID, value);
+        }
+
+        /// <summary>
+        /// Adds the types that were read, each with its records, to the open vault. The records
+        /// take the ID of the type that ImportType returns, and their fields its order. Types
+        /// without records are left out.
+        /// </summary>
+        protected ImportResult importRecords(Dictionary<MType, List<MRecord>> found)
+        {
+            if (found.Values.All(records => records.Count == 0))
+            {
+                return ImportResult.kImportNoData;
+            }
+            MSecureData data = DataController.DB.Data;
+            foreach (KeyValuePair<MType, List<MRecord>> pair in found.Where(p => p.Value.Count > 0))
+            {
+                MType type = data.ImportType(pair.Key);
+                foreach (MRecord record in pair.Value)
+                {
+                    record.TypeID = type.TypeID;
+                    record.Reorder(type);
+                    data.ImportRecord(record);
+                }
+            }
+            return ImportResult.kImportSuccess;
         }
 
         #endregion

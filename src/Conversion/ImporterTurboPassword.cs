@@ -159,8 +159,7 @@ namespace galmeRo.mSecure.Conversion
 				}
 				if (text.Length > 0)
 				{
-					// The break is stored as the two characters backslash and n, not as a newline.
-					text = text + "\\n" + text2;
+					text = text + System.Environment.NewLine + text2;
 				}
 				else
 				{
