@@ -151,7 +151,7 @@ namespace galmeRo.mSecure.Controllers
         }
 
         /// <summary>
-        /// Saves, then makes the automatic backup the settings ask for.
+        /// Saves, makes the automatic backup the settings ask for, and syncs when auto-sync is on.
         /// </summary>
         /// <param name="changes">The number of changed records: 0 for settings, types and groups,
         /// 1000 when the whole content was replaced.</param>
@@ -159,6 +159,7 @@ namespace galmeRo.mSecure.Controllers
         {
             Save();
             autoBackup();
+            SyncController.SyncAfterSave();
         }
 
         /// <summary>

@@ -22,23 +22,7 @@ namespace galmeRo.mSecure.Tests
         /// </summary>
         private static string answered(DialogResult result, Action action)
         {
-            string caption = null;
-            using (Timer timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                    if (box != null)
-                    {
-                        timer.Stop();
-                        caption = box.Text;
-                        box.DialogResult = result;
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return caption;
+            return Modal.Answer(action, result).FirstOrDefault();
         }
 
         private MSecureData newVault()
