@@ -104,7 +104,8 @@ namespace galmeRo.mSecure.Controllers
                 servicename = servicename.Remove(63, servicename.Length - 63);
             }
             // Init runs outside the try, so an exception there reaches the caller instead of the
-            // warning path.
+            // warning path. A running publication is stopped first, or it would stay advertised.
+            StopService();
             Init(backupserviceType, syncserviceType, servicename, serviceport);
             try
             {

@@ -79,7 +79,7 @@ namespace galmeRo.mSecure.Forms
         {
             try
             {
-                bool isNewPort = saveSettings();  // isNewPort = true if we've changed the PortNumber
+                bool isNewPort = saveSettings();  // isNewPort = true if we've changed the PortNumber or turned Wi-Fi on or off
                 if (isNewPort)
                 {
                     MShow.Exclamation(Localization.You_have_changed_port_settings, Localization.Port_settings_were_changed);
@@ -148,7 +148,9 @@ namespace galmeRo.mSecure.Forms
             if (rbDynamic.Checked)
             {  // set connections to DYNAMIC and restart sockets/Bonjour if the required assemblies can start them
                // They may not be able to start if the system doesn't have the necessary assemblies
-                bool success = BonjourController.Start(true);
+               // With no socket (Wi-Fi off at start-up) there is nothing to publish yet: the choice
+               // takes effect when the socket starts.
+                bool success = SocketController.Socket == null || BonjourController.Start(true);
                 if (!success)
                     rbStatic.Checked = true;   // AND set them to STATIC if the required assemblies can't start
             }
@@ -362,17 +364,17 @@ namespace galmeRo.mSecure.Forms
                             {
                                 DBSettings dbsettings = DataController.DB.Settings;
                                 string newPassword = csp.Password;
-                                dbsettings.DropboxSyncPassword = newPassword;
                                 string newHint = csp.Hint;
-                                dbsettings.DropboxSyncHint = newHint;
 
                                 TryReloadSettings = isfc.ChangePassword(currentSyncFileProvider.Password, newPassword);
-                                // The re-encrypted data is uploaded, and the provider updated,
-                                // only after ChangePassword succeeds.
+                                // The re-encrypted data is uploaded, and the provider and the
+                                // stored settings updated, only after ChangePassword succeeds.
                                 if (TryReloadSettings)
                                 {
                                     byte[] newdata = isfc.GetFile();
                                     currentSyncFileProvider.UploadSyncFile(newdata);
+                                    dbsettings.DropboxSyncPassword = newPassword;
+                                    dbsettings.DropboxSyncHint = newHint;
                                     currentSyncFileProvider.Password = newPassword;
                                     currentSyncFileProvider.Hint = newHint;
                                 }
@@ -539,9 +541,7 @@ namespace galmeRo.mSecure.Forms
         {
             rbDynamic.Enabled = enableWiFi;
             rbStatic.Enabled = enableWiFi;
-            // The port box follows the saved port (0 means dynamic), not the radio choice on
-            // screen.
-            ctlPortNumber.Enabled = enableWiFi && mSettings.Settings.PortNumber != 0;
+            ctlPortNumber.Enabled = enableWiFi && rbStatic.Checked;
         }
 
         private void fillIP_Port()
@@ -587,7 +587,7 @@ namespace galmeRo.mSecure.Forms
         /// <summary>
         /// Saves the settings.
         /// </summary>
-        /// <returns>true if port was changed</returns>
+        /// <returns>true if port was changed, or Wi-Fi was turned on or off</returns>
         private bool saveSettings()
         {
             // Reset first, so an earlier failed save does not block closing after this one
@@ -615,6 +615,7 @@ namespace galmeRo.mSecure.Forms
                 settings.PortNumber = 0;
             }
 
+            bool wasWiFiEnabled = settings.IsWiFiEnabled;
             settings.IsWiFiEnabled = !chkWiFiEnable.Checked;
 
             settings.IsAutoCopyUserName = chkAutoCopyUserName.Checked;
@@ -645,7 +646,7 @@ namespace galmeRo.mSecure.Forms
 
             // Dynamic is stored as 0, so switching between static and dynamic, or between two
             // static ports, counts as a change. For example, 4070 to dynamic gives 4070 != 0.
-            return (oldPort != settings.PortNumber);
+            return (oldPort != settings.PortNumber) || (wasWiFiEnabled != settings.IsWiFiEnabled);
         }
         
         private void loadSettings()
@@ -686,6 +687,8 @@ namespace galmeRo.mSecure.Forms
                 // 65535, so a stored port outside that range fails here.
                 ctlPortNumber.Value = (decimal)settings.PortNumber;
             }
+            // Called directly, as CheckedChanged is not raised when Wi-Fi is on.
+            enableWiFiControls(settings.IsWiFiEnabled);
 
             // AutoUpdates
             chkUpdates.Checked = settings.IsAutoUpdate;

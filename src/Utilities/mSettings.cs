@@ -123,6 +123,12 @@ namespace galmeRo.mSecure.Utilities
 
         public DateTime LastCheckUpdatesDate { get; set; }
 
+        /// <summary>
+        /// The address of the update site's version file: the latest version on its first line,
+        /// the download address on its second.
+        /// </summary>
+        public string UpdatesUrl { get; set; } = "https://vendor.example/security/version.txt";
+
         public string SerialNumber { get; set; } = string.Empty;
 
         /// <summary>
