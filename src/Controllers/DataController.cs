@@ -59,7 +59,7 @@ namespace galmeRo.mSecure.Controllers
 
         /// <summary>
         /// Reads a vault's hint, crib and settings. A vault without a password is opened at once
-        /// and gives true; one with a password waits for Open and gives false. A missing file
+        /// and gives true; one with a password waits on the lock panel for Open and gives false. A missing file
         /// throws FileNotFoundException.
         /// </summary>
         public static bool TryOpen(string filename)
@@ -71,6 +71,10 @@ namespace galmeRo.mSecure.Controllers
             {
                 db.Load(string.Empty);
                 return true;
+            }
+            if (LockController.Current != null)
+            {
+                LockController.Current.WaitPassword();
             }
             return false;
         }

@@ -42,6 +42,8 @@ namespace galmeRo.mSecure.Forms
         {
             DebugLogging.LogMessage("Initializing component");
             InitializeComponent();
+            // Mono's tool strip layout leaves a hosted text box no width unless it has a minimum.
+            txtSearch.TextBox.MinimumSize = new Size(120, 0);
 
             new LockController(this, splitContainer1);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -199,7 +201,6 @@ namespace galmeRo.mSecure.Forms
                         case DialogResult.Retry: // continue to warn
                         case DialogResult.Ignore: // continue to warn
                         default: // forced close
-                            settings.AutoBackupLength = 0;
                             break;
                     }
                 }
@@ -952,7 +953,9 @@ namespace galmeRo.mSecure.Forms
                     var cell = new DataGridViewImageCell(false);
                     cell.ImageLayout = DataGridViewImageCellLayout.Zoom;
                     cell.Value = TypeIcon.GetImage(iconName);
-                    rowGrid.Cells[0] = cell;
+                    // Mono's cell collection inserts on assignment, so the first cell is replaced explicitly.
+                    rowGrid.Cells.RemoveAt(0);
+                    rowGrid.Cells.Insert(0, cell);
 
                     rowGrid.Tag = record;
                     gridData.Rows.Add(rowGrid);
@@ -1520,7 +1523,7 @@ namespace galmeRo.mSecure.Forms
                 {
                     appAutoLock.Stop();
                     frmSetPass.ShowDialog();
-                    appAutoLock.Start();
+                    Restart_IdleTimer();
                 }
             }
             finally
@@ -1759,7 +1762,7 @@ namespace galmeRo.mSecure.Forms
             {
                 int recordsCount = DataController.DB.Data.Records.Count;
                 ImportResult result = importer.ImportData(dlg.FileName);
-                if (result == ImportResult.Success)
+                if (result == ImportResult.kImportSuccess)
                 {
                     DataController.DB.Data.Normalize();
                     int recordsCount1 = DataController.DB.Data.Records.Count;                    
@@ -2946,7 +2949,7 @@ namespace galmeRo.mSecure.Forms
             {
 
                 DBSettings Settings = DataController.DB.Settings;
-                bool syncActive = Settings.SyncType != SyncTypeEnum.None && !string.IsNullOrEmpty(Settings.DropboxSyncPassword);
+                bool syncActive = Settings.SyncType != Sync.SyncTypesEnum.DontSync && !string.IsNullOrEmpty(Settings.DropboxSyncPassword);
                 synchronizeNowToolStripMenuItem.Enabled = syncActive && menuEnabled;
                 btnSync.Enabled = syncActive && menuEnabled;
             }
