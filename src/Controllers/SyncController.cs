@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using galmeRo.mSecure.Conversion;
+using galmeRo.mSecure.Forms;
 using galmeRo.mSecure.Model;
 using galmeRo.mSecure.Resources.Localization;
 using galmeRo.mSecure.Sync;
@@ -67,7 +68,7 @@ namespace galmeRo.mSecure.Controllers
         {
             if (AutoSyncState == AutoSyncStateEnum.Needed)
             {
-                MSyncResults results = sync();
+                MSyncResults results = sync(true);
                 if (results != null)
                 {
                     MShow.Info(results.ToString(), Localization.Success);
@@ -76,14 +77,19 @@ namespace galmeRo.mSecure.Controllers
         }
 
         /// <summary>
-        /// The sync after a save, when auto-sync is on.
+        /// The sync after a save, when auto-sync is on; the main window's status bar shows what it
+        /// changed.
         /// </summary>
         internal static void SyncAfterSave()
         {
             mSecureDB db = DataController.DB;
             if (db != null && db.Settings.DropboxAutoSync)
             {
-                sync();
+                MSyncResults results = sync(MainForm.StatusLine == null);
+                if (results != null && MainForm.StatusLine != null)
+                {
+                    MainForm.StatusLine.DisplayStatus(results.ToShortString(), true);
+                }
             }
         }
 
@@ -115,9 +121,10 @@ namespace galmeRo.mSecure.Controllers
 
         /// <summary>
         /// Loads the sync file, merges it into the open vault, saves, and uploads the merged data;
-        /// with no sync file yet, uploads the vault. A failure is shown, and gives null.
+        /// with no sync file yet, uploads the vault. A failure gives null; it is shown in a message
+        /// box, or else as the status bar's error link.
         /// </summary>
-        private static MSyncResults sync()
+        private static MSyncResults sync(bool showError)
         {
             mSecureDB db = DataController.DB;
             ISyncFileProvider provider = SyncTypes.GetSyncFileProvider();
@@ -147,12 +154,23 @@ namespace galmeRo.mSecure.Controllers
                 {
                     BtnSync.Checked = false;
                 }
+                if (MainForm.StatusLine != null)
+                {
+                    MainForm.StatusLine.ResetError();
+                }
                 return results;
             }
             catch (Exception ex)
             {
                 DebugLogging.LogMessage("Sync failed: " + ex);
-                MShow.Error(Localization.Data_has_not_synced_Reason + ex.Message, Localization.Sync_Error);
+                if (showError)
+                {
+                    MShow.Error(Localization.Data_has_not_synced_Reason + ex.Message, Localization.Sync_Error);
+                }
+                else
+                {
+                    MainForm.StatusLine.DisplayError(Localization.Data_has_not_synced_Reason + ex.Message);
+                }
                 return null;
             }
             finally

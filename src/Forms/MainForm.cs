@@ -920,7 +920,7 @@ namespace galmeRo.mSecure.Forms
                         iconName = recordType.Icon;
                     }
                     rowData[cellIndex++] = null;
-                    rowData[cellIndex++] = recordType.Name.ToString();
+                    rowData[cellIndex++] = recordType == null ? string.Empty : recordType.Name;
                     rowData[cellIndex++] = record.Description.ToString();
                     for (int i = 0; i < record.Fields.Count; i++)
                     {
@@ -1187,10 +1187,9 @@ namespace galmeRo.mSecure.Forms
                     tlpDetailView.Width += 30;
                     tlpDetailView.Width -= 30;
                 }
-
-                this.ResumeLayout(false);
-                this.PerformLayout();
             }
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         private void addClickEventsTotlpDetailView()
@@ -1844,7 +1843,7 @@ namespace galmeRo.mSecure.Forms
                         }
                         if (cut)
                         {
-                            data.Records.Remove(record);
+                            data.DeleteRecord(record);
                         }
                     }
                 }
@@ -1894,7 +1893,7 @@ namespace galmeRo.mSecure.Forms
             {
                 if (!string.IsNullOrEmpty(line))
                 {
-                    var fields = line.Split('\t');
+                    var fields = line.Split('\t').Select(DataConversion.Clipboard2Data).ToArray();
                     if (fields.Length >= 6)
                     {
                         MRecord record = new MRecord();
@@ -1910,7 +1909,7 @@ namespace galmeRo.mSecure.Forms
                         record.Description = fields[4];
                         if (fields.Length >= 6)
                         {
-                            record.Note = DataConversion.Clipboard2Data(fields[5]);
+                            record.Note = fields[5];
                         }
                         for (var i = 6; i < fields.Length; i++)
                         {
@@ -3209,7 +3208,7 @@ namespace galmeRo.mSecure.Forms
                     return true;
                 }
             }
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void txtSearch_Enter(object sender, EventArgs e)

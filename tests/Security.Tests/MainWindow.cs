@@ -72,6 +72,7 @@ namespace galmeRo.mSecure.Tests
             Get<ApplicationIdleData.ApplicationIdle>("appAutoLock").Stop();
             Form.Close();
             Form.Dispose();
+            MainForm.StatusLine = null;
             foreach (Type type in new[] { typeof(FilterController), typeof(SyncController), typeof(DataController), typeof(SocketController) })
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
