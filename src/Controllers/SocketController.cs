@@ -42,13 +42,14 @@ namespace galmeRo.mSecure.Controllers
         }
 
         /// <summary>
-        /// Listens on the port set in the settings (0 = one the system picks); events are raised
-        /// through form. Returns false when the port can't be had.
+        /// Keeps form, through which events are raised and Restart listens again, and listens on
+        /// the port set in the settings (0 = one the system picks) while Wi-Fi is on. Returns false
+        /// when Wi-Fi is off or the port can't be had.
         /// </summary>
         public static bool Create(Form form)
         {
             mform = form;
-            return listen();
+            return mSettings.Settings.IsWiFiEnabled && listen();
         }
 
         /// <summary>

@@ -105,17 +105,19 @@ namespace galmeRo.mSecure.Forms
                 loadCommonSettings();
 
                 // start the bonjour service
+                SocketController.DataIsChanged += SocketController_DataIsChanged;
                 if (mSettings.Settings.IsWiFiEnabled)
                 {
                     if (SocketController.Create(this))
                     {
-                        SocketController.DataIsChanged += SocketController_DataIsChanged;
                         BonjourController.Start(false);
                         DebugLogging.LogMessage("Bonjour started");
                     }
                 }
                 else
                 {
+                    // Keeps this form for the link, which Preferences may turn on later.
+                    SocketController.Create(this);
                     DebugLogging.LogMessage("Bonjour disabled");
                 }
 
@@ -1681,7 +1683,7 @@ namespace galmeRo.mSecure.Forms
             string str;
             var resultsDictionary = error;
             str = Resources.Localization.Localization.There_was_an_unknown_error_during_export;
-            MShow.Error(str, Resources.Localization.Localization.Import_Failed);
+            MShow.Error(str, Resources.Localization.Localization.Error);
         }
 
         private void mSecureEmailBackupToClipboardToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2648,6 +2650,10 @@ namespace galmeRo.mSecure.Forms
                     }
                     createDatabase(dlg.FileName);
                 }
+                else if (LockController.Current.LockState == LockController.LockStateEnum.Unlocked)
+                {
+                    SocketController.ClearSocketState();
+                }
 
             }
             catch (Exception ex)
@@ -2673,6 +2679,10 @@ namespace galmeRo.mSecure.Forms
                 if (result == DialogResult.OK)
                 {
                     openDatabase(dlg.FileName);
+                }
+                else if (LockController.Current.LockState == LockController.LockStateEnum.Unlocked)
+                {
+                    SocketController.ClearSocketState();
                 }
             }
             catch (Exception ex)
