@@ -1285,13 +1285,10 @@ namespace galmeRo.mSecure.Forms
                     var wordSeparators = new[] { ' ', '\t', '\n', '\r' };
                     string[] words = text.Split(wordSeparators);
  
-                    int start = 0;
+                    int start = -1;
                     foreach (var word in words)
                     {
-                        if (start > 0)
-                        {
-                            start++; // added space
-                        }
+                        start++; // added space (none before the first word)
                         var commonUrlPrefixes = new[] { "http://", "www.", "https://" };
                         foreach (var p in commonUrlPrefixes)
                         {
