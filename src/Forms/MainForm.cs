@@ -285,6 +285,8 @@ namespace galmeRo.mSecure.Forms
             }
             else if (MScreen.IsFormFitScreen(location, size))
             {
+                // Mono centers a CenterScreen form after its Load event, which would undo the saved place.
+                this.StartPosition = FormStartPosition.Manual;
                 this.DesktopLocation = location;
                 this.Size = size;
             }
@@ -1851,6 +1853,7 @@ namespace galmeRo.mSecure.Forms
                 if (cut)
                 {
                     DataController.DB.SaveAndSync(N);
+                    fillCombos();
                     fillGrid();
                 }
                 MainForm.StatusLine.DisplayStatus(string.Format(Resources.Localization.Localization.items_were_copied_to_the_clipboard, N), true);
