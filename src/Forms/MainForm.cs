@@ -287,6 +287,8 @@ namespace galmeRo.mSecure.Forms
             }
             else if (MScreen.IsFormFitScreen(location, size))
             {
+                // Mono centers a CenterScreen form after its Load event, which would undo the saved place.
+                this.StartPosition = FormStartPosition.Manual;
                 this.DesktopLocation = location;
                 this.Size = size;
             }
@@ -1287,13 +1289,10 @@ namespace galmeRo.mSecure.Forms
                     var wordSeparators = new[] { ' ', '\t', '\n', '\r' };
                     string[] words = text.Split(wordSeparators);
  
-                    int start = 0;
+                    int start = -1;
                     foreach (var word in words)
                     {
-                        if (start > 0)
-                        {
-                            start++; // added space
-                        }
+                        start++; // added space (none before the first word)
                         var commonUrlPrefixes = new[] { "http://", "www.", "https://" };
                         foreach (var p in commonUrlPrefixes)
                         {
@@ -1853,6 +1852,7 @@ namespace galmeRo.mSecure.Forms
                 if (cut)
                 {
                     DataController.DB.SaveAndSync(N);
+                    fillCombos();
                     fillGrid();
                 }
                 MainForm.StatusLine.DisplayStatus(string.Format(Resources.Localization.Localization.items_were_copied_to_the_clipboard, N), true);
