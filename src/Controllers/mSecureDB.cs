@@ -164,12 +164,13 @@ namespace galmeRo.mSecure.Controllers
 
         /// <summary>
         /// Copies the saved file into the backup folder beside it, and keeps the newest
-        /// AutoBackupLength copies (0 makes none, -1 keeps all).
+        /// AutoBackupLength copies (0 makes none, -1 keeps all; -1 while AutoBackupWarning is set
+        /// means the user hasn't chosen yet, and makes none).
         /// </summary>
         private void autoBackup()
         {
             int length = Settings.AutoBackupLength;
-            if (length == 0 || !Loaded)
+            if (length == 0 || (length < 0 && Settings.AutoBackupWarning) || !Loaded)
             {
                 return;
             }

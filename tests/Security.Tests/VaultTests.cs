@@ -105,6 +105,8 @@ namespace galmeRo.mSecure.Tests
             string file = Path.Combine(folder, "backed.mscw");
             DataController.CreateNewDB(file);
             mSecureDB db = DataController.DB;
+            db.SaveAndSync(1);
+            Assert.False(Directory.Exists(Path.Combine(folder, "backed_Backups")));
             db.Settings.AutoBackupLength = 2;
             for (int i = 0; i < 3; i++)
             {
