@@ -76,28 +76,6 @@ namespace galmeRo.mSecure.Tests
             return sync ? exporter.CreateMSyncMessage(DataController.DB.Converter, DataController.DB.Data) : Importer.LoadDataXmlFromFile(exporter.CreateMSyncData());
         }
 
-        /// <summary>
-        /// Sends the document to the Wi-Fi link, pumping messages until the reply comes.
-        /// </summary>
-        private static string send(string xml)
-        {
-            int port = SocketController.Socket.LocalPort;
-            Task<string> reply = Task.Run(() =>
-            {
-                using (TcpClient client = new TcpClient("127.0.0.1", port))
-                {
-                    byte[] bytes = Encoding.UTF8.GetBytes(xml);
-                    client.GetStream().Write(bytes, 0, bytes.Length);
-                    client.Client.Shutdown(SocketShutdown.Send);
-                    return new StreamReader(client.GetStream()).ReadToEnd();
-                }
-            });
-            for (DateTime end = DateTime.Now.AddSeconds(20); !reply.IsCompleted && DateTime.Now < end; Thread.Sleep(10))
-            {
-                Application.DoEvents();
-            }
-            return reply.Result;
-        }
 
         [Fact]
         public void ImportCsvFillsTheGridAndABadFileShowsTheImportError()
@@ -193,17 +171,17 @@ namespace galmeRo.mSecure.Tests
             mSettings.Settings.PortNumber = 0;
             using (MainWindow window = new MainWindow())
             {
-                Assert.Equal("OK", send(sync));
+                Assert.Equal("OK", WiFiTests.Send(sync));
                 Assert.Equal(new[] { "From phone" }, rows(window));
 
-                Assert.Equal(new[] { Localization.Backup_Received }, Modal.Answer(() => send(backup), DialogResult.No));
+                Assert.Equal(new[] { Localization.Backup_Received }, Modal.Answer(() => WiFiTests.Send(backup), DialogResult.No));
                 Assert.Equal(new[] { "From phone" }, rows(window));
-                Modal.Answer(() => send(backup), DialogResult.Yes);
+                Modal.Answer(() => WiFiTests.Send(backup), DialogResult.Yes);
                 Assert.Equal(new[] { "Phone backup" }, rows(window));
 
                 // A cancelled Open leaves the link free.
                 window.Click("OpenTtoolStripMenuItem", f => DialogResult.Cancel);
-                Assert.Equal("OK", send(sync));
+                Assert.Equal("OK", WiFiTests.Send(sync));
                 Assert.Equal(new[] { "From phone" }, rows(window));
             }
         }
@@ -224,7 +202,7 @@ namespace galmeRo.mSecure.Tests
                     return DialogResult.OK;
                 });
                 Assert.True(mSettings.Settings.IsWiFiEnabled);
-                Assert.Equal("OK", send(sync));
+                Assert.Equal("OK", WiFiTests.Send(sync));
                 Assert.Equal(new[] { "From phone" }, rows(window));
             }
         }

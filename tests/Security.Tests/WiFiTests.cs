@@ -45,6 +45,14 @@ namespace galmeRo.mSecure.Tests
             MSecureData data = DataController.DB.Data;
             data.AddRecord(new MRecord { TypeID = data.Types[0].TypeID, GroupID = Constants.kPersonalGroupID, Description = "Bank" });
             string xml = new ExporterXML(ExporterXML.EnumSyncFormat.Sync, DataController.DB.Converter).CreateMSyncMessage(DataController.DB.Converter, data);
+            return Send(xml);
+        }
+
+        /// <summary>
+        /// Sends a document to the Wi-Fi link as the phone does, pumping messages until the reply comes.
+        /// </summary>
+        internal static string Send(string xml)
+        {
             int port = SocketController.Socket.LocalPort;
             Task<string> reply = Task.Run(() =>
             {
