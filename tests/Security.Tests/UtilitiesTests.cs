@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Threading;
 using galmeRo.mSecure.ApplicationIdleData;
+using galmeRo.mSecure.Controllers;
 using galmeRo.mSecure.Utilities;
 using Xunit;
 
@@ -66,6 +67,24 @@ namespace galmeRo.mSecure.Tests
                 Thread.Sleep(400);
                 Assert.Equal(1, raised);
             }
+        }
+
+        [Fact]
+        public void TypeIconFindsResourceNamesCSharpWordsAndCustomIcons()
+        {
+            string folder = TestEnvironment.NewFolder();
+            DataController.CreateNewDB(System.IO.Path.Combine(folder, "icons.mscw"));
+            string icons = System.IO.Path.Combine(folder, "icons_Resources", "Icons");
+            System.IO.Directory.CreateDirectory(icons);
+            using (var custom = new System.Drawing.Bitmap(7, 5))
+            {
+                custom.Save(System.IO.Path.Combine(icons, "mine.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+
+            Assert.NotNull(TypeIcon.GetImage("blank.png"));
+            Assert.NotNull(TypeIcon.GetImage("lock"));
+            Assert.Equal(7, TypeIcon.GetImage("mine").Width);
+            Assert.Null(TypeIcon.GetImage("no-such-icon"));
         }
 
         [Fact]
