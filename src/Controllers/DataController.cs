@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using galmeRo.mSecure.Model;
 using galmeRo.mSecure.Resources.DefaultTypes;
 using galmeRo.mSecure.Utilities;
@@ -28,15 +27,11 @@ namespace galmeRo.mSecure.Controllers
         }
 
         /// <summary>
-        /// Returns the full path to use; a name without a folder is taken from the program's folder.
+        /// Returns the full path to use; a relative name is taken from the current folder.
         /// Throws for a name that can't be a path.
         /// </summary>
         public static string ValidateFileName(string filename)
         {
-            if (string.IsNullOrEmpty(Path.GetDirectoryName(filename)))
-            {
-                filename = Path.Combine(Application.StartupPath, filename);
-            }
             return Path.GetFullPath(filename);
         }
 

@@ -53,7 +53,7 @@ namespace galmeRo.mSecure.Conversion
                     record.GroupID = data.AssignGroupByName(cell(row, n - 2)).GroupID;
                     for (int field = 2; field <= 9; field++)
                     {
-                        string label = cell(row, n - 13 + field);
+                        string label = cell(row, n - 12 + field);
                         addField(type, record, label != string.Empty ? label : cell(labels, field + 2), cell(row, field + 1), field);
                     }
                     found[type].Add(record);

@@ -172,6 +172,12 @@ namespace galmeRo.mSecure.Forms
 
                 this.FiltersRefresh();
                 txtSearch.Focus();
+
+                // the check at start shows only a newer version
+                if (mSettings.Settings.IsAutoUpdate)
+                {
+                    new UpdatesController(true).CheckForNewVerion();
+                }
             }
             finally
             {
@@ -953,6 +959,8 @@ namespace galmeRo.mSecure.Forms
                     }
 
                     var rowGrid = new DataGridViewRow();
+                    // Mono draws no text that doesn't fit in its row, so the row's height follows the grid font.
+                    rowGrid.Height = gridData.DefaultCellStyle.Font.Height + 9;
                     rowGrid.CreateCells(gridData, rowData);
                     var cell = new DataGridViewImageCell(false);
                     cell.ImageLayout = DataGridViewImageCellLayout.Zoom;
@@ -1428,13 +1436,29 @@ namespace galmeRo.mSecure.Forms
                         {
                             linkTarget = "http://" + linkTarget;
                         }
-                        Process.Start(linkTarget);
+                        startAddress(linkTarget);
                     }
                 }
             }
             catch
             {
                 MShow.Error(Resources.Localization.Localization.Unable_to_open_link_that_was_clicked);
+            }
+        }
+
+        /// <summary>
+        /// Opens a web or e-mail address with the system's handler.
+        /// </summary>
+        private static void startAddress(string address)
+        {
+            try
+            {
+                Process.Start(address);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // Mono starts programs only, not addresses, so xdg-open is handed the address there.
+                Process.Start("xdg-open", address);
             }
         }
 
@@ -1450,7 +1474,7 @@ namespace galmeRo.mSecure.Forms
                 }
                 if (!string.IsNullOrEmpty(linkTarget))
                 {
-                    Process.Start(linkTarget);
+                    startAddress(linkTarget);
                 }
             }
             catch
@@ -1624,9 +1648,13 @@ namespace galmeRo.mSecure.Forms
 
             // Sets the value of charactersOnPage to the number of characters 
             // of stringToPrint that will fit within the bounds of the page.
-            e.Graphics.MeasureString(stringToPrint, printFont, e.MarginBounds.Size, StringFormat.GenericTypographic, out charactersOnPage, out linesPerPage);
+            // Mono draws a printer's text in points while its page is in hundredths of an inch, so
+            // the page is drawn in points on either runtime.
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            RectangleF bounds = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
+            e.Graphics.MeasureString(stringToPrint, printFont, bounds.Size, StringFormat.GenericTypographic, out charactersOnPage, out linesPerPage);
 
-            e.Graphics.DrawString(stringToPrint, printFont, Brushes.Black, e.MarginBounds, StringFormat.GenericTypographic);
+            e.Graphics.DrawString(stringToPrint, printFont, Brushes.Black, bounds, StringFormat.GenericTypographic);
             stringToPrint = stringToPrint.Substring(charactersOnPage);
             e.HasMorePages = stringToPrint.Length > 0;
         }
@@ -2282,7 +2310,7 @@ namespace galmeRo.mSecure.Forms
         {
             try
             {
-                System.Diagnostics.Process.Start(sUrl);
+                startAddress(sUrl);
             }
             catch (Exception ex)
             {
@@ -2710,7 +2738,7 @@ namespace galmeRo.mSecure.Forms
                 // reset autolock
                 Restart_IdleTimer();
 
-                if (LockController.Current.LockState == LockController.LockStateEnum.WaitPassword)
+                if (LockController.Current.LockState != LockController.LockStateEnum.Unlocked)
                 {
                     // there is no password in the database
                     LockController.Current.LockState = LockController.LockStateEnum.Unlocked;
@@ -2737,6 +2765,8 @@ namespace galmeRo.mSecure.Forms
                 bool opened = DataController.TryOpen(filename);
                 if (opened)
                 {
+                    // a vault without a password shows at once, whatever the lock panel showed
+                    LockController.Current.LockState = LockController.LockStateEnum.Unlocked;
                     loadDBSettings();
                     EnableMenu(true);
                     Restart_IdleTimer();

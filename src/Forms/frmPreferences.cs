@@ -71,7 +71,7 @@ namespace galmeRo.mSecure.Forms
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // Resets the flag that a failed OK left false, so Cancel can still close the dialog.
+            // Cancel always closes the dialog.
             canClose = true;
         }
 
@@ -86,14 +86,14 @@ namespace galmeRo.mSecure.Forms
                     BonjourController.Stop();
                     SocketController.Restart();
                 }
+                // Closes only now: Mono closes on a button's DialogResult before its Click runs.
+                DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
                 MShow.Error(ex.Message, Localization.Preferences_Error);
-                // Keeps the dialog open: btnOK's DialogResult would close it, and FormClosing
-                // cancels while canClose is false. Settings assigned before the failure stay
-                // assigned.
-                canClose = false;
+                // The dialog stays open, as only a successful save sets its DialogResult. Settings
+                // assigned before the failure stay assigned.
             }
         }
 
@@ -365,18 +365,28 @@ namespace galmeRo.mSecure.Forms
                                 DBSettings dbsettings = DataController.DB.Settings;
                                 string newPassword = csp.Password;
                                 string newHint = csp.Hint;
-
-                                TryReloadSettings = isfc.ChangePassword(currentSyncFileProvider.Password, newPassword);
-                                // The re-encrypted data is uploaded, and the provider and the
-                                // stored settings updated, only after ChangePassword succeeds.
-                                if (TryReloadSettings)
+                                string oldHint = dbsettings.DropboxSyncHint;
+                                // The re-encrypted file carries the stored hint, so the new one is
+                                // stored first, and the old one put back if the change fails.
+                                dbsettings.DropboxSyncHint = newHint;
+                                try
                                 {
-                                    byte[] newdata = isfc.GetFile();
-                                    currentSyncFileProvider.UploadSyncFile(newdata);
-                                    dbsettings.DropboxSyncPassword = newPassword;
-                                    dbsettings.DropboxSyncHint = newHint;
-                                    currentSyncFileProvider.Password = newPassword;
-                                    currentSyncFileProvider.Hint = newHint;
+                                    TryReloadSettings = isfc.ChangePassword(currentSyncFileProvider.Password, newPassword);
+                                    // The re-encrypted data is uploaded, and the provider and the
+                                    // stored password updated, only after ChangePassword succeeds.
+                                    if (TryReloadSettings)
+                                    {
+                                        byte[] newdata = isfc.GetFile();
+                                        currentSyncFileProvider.UploadSyncFile(newdata);
+                                        dbsettings.DropboxSyncPassword = newPassword;
+                                        currentSyncFileProvider.Password = newPassword;
+                                        currentSyncFileProvider.Hint = newHint;
+                                    }
+                                }
+                                catch
+                                {
+                                    dbsettings.DropboxSyncHint = oldHint;
+                                    throw;
                                 }
                             }
                         }

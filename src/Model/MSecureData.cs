@@ -227,12 +227,22 @@ namespace galmeRo.mSecure.Model
             }
         }
 
+        private static readonly Random random = new Random();
+
         /// <summary>
-        /// One more than the highest ID in use or deleted, so a deleted ID is never reused.
+        /// A random ID above reserved that is neither in use nor deleted, so a deleted ID is never
+        /// reused, and items that two copies of a vault add between syncs don't share an ID.
         /// </summary>
         private static int newID(IEnumerable<int> ids, List<MDeletedItem> deleted, int reserved)
         {
-            return Math.Max(reserved, ids.Concat(deleted.Select(d => d.ID)).DefaultIfEmpty(0).Max()) + 1;
+            HashSet<int> taken = new HashSet<int>(ids.Concat(deleted.Select(d => d.ID)));
+            int id;
+            do
+            {
+                id = random.Next(reserved + 1, int.MaxValue);
+            }
+            while (taken.Contains(id));
+            return id;
         }
 
         #endregion

@@ -82,7 +82,7 @@ namespace galmeRo.mSecure.Tests
                 "Other Export\r\nCategory\r\nPersonal,Web\r\n", ImportResult.kImportInvalidFile };
             yield return new object[] { new ImporterVID(),
                 "SplashID vID File -v3.0\rF\rT,21,Web Logins,Description,Username,Password,URL,,,,,,Date Mod,,\r"
-                + "F,21,Mail,joe,pw,http://mail,1234,,,,,\"Jan 01,2014\",0,,,,,PIN,,,,,,Business,\"line 1\vline 2\"\r",
+                + "F,21,Mail,joe,pw,http://mail,1234,,,,,\"Jan 01,2014\",0,,,,,,PIN,,,,,Business,\"line 1\vline 2\"\r",
                 "Web Logins/Business: Username=joe, Password=pw, URL=http://mail, PIN=1234 | line 1" + Environment.NewLine + "line 2",
                 "Other File\rF\r", ImportResult.kImportInvalidFile };
             yield return new object[] { new ImporterPasswordsPlus(),

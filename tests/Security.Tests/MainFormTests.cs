@@ -78,6 +78,41 @@ namespace galmeRo.mSecure.Tests
         }
 
         [Fact]
+        public void AVaultShowsAfterAFailedOpenAndOneNamedWithoutAFolderIsTakenFromTheCurrentFolder()
+        {
+            string broken = Path.Combine(folder, "broken.mscw"), good = Path.Combine(folder, "alpha.mscw");
+            File.WriteAllText(broken, "not a vault");
+            DataController.CreateNewDB(good);
+            DataController.DB.Data.AddRecord(new MRecord { TypeID = 12, Description = "Alpha" });
+            DataController.DB.Save();
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            Program.FileName = "alpha.mscw";
+            try
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    Assert.Equal(good, DataController.DB.Filename);
+                    foreach (Action open in new Action[] { () => window.Click("OpenTtoolStripMenuItem", f => MainWindow.ChooseFile(f, good)), () => window.Click("NewToolStripMenuItem", f => MainWindow.ChooseFile(f, Path.Combine(folder, "new.mscw"))) })
+                    {
+                        window.Click("OpenTtoolStripMenuItem", f => f.Text == Localization.Error ? DialogResult.OK : MainWindow.ChooseFile(f, broken));
+                        Assert.Equal(LockController.LockStateEnum.Empty, LockController.Current.LockState);
+                        open();
+                        Assert.Equal(LockController.LockStateEnum.Unlocked, LockController.Current.LockState);
+                        Assert.True(window.Get<SplitContainer>("splitContainer1").Visible);
+                    }
+                    window.Click("OpenTtoolStripMenuItem", f => MainWindow.ChooseFile(f, good));
+                    Assert.Equal(1, rows(window));
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+                Program.FileName = string.Empty;
+            }
+        }
+
+        [Fact]
         public void SetAndChangePasswordThenLockAndUnlock()
         {
             Program.FileName = Path.Combine(folder, "locked.mscw");

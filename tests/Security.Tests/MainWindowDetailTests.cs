@@ -143,11 +143,13 @@ namespace galmeRo.mSecure.Tests
         }
 
         [Fact]
-        public void LinksCopyTheLoginWhenThePreferencesAskAndRunStartsAProgramWithFieldValues()
+        public void LinksOpenTheirAddressCopyTheLoginWhenThePreferencesAskAndRunStartsAProgramWithFieldValues()
         {
             DataController.CreateNewDB(Path.Combine(folder, "links.mscw"));
             webLogin("Run", "run:/usr/bin/touch " + folder + "/%2.txt");
             webLogin("Broken", "run:" + folder + "/missing");
+            webLogin("Web", "www.web.example");
+            add(18, "Me", "").Fields[14].Value = "me@web.example";
             mSettings.Settings.IsAutoCopyUserName = mSettings.Settings.IsAutoCopyPassword = true;
             try
             {
@@ -161,6 +163,15 @@ namespace galmeRo.mSecure.Tests
 
                     link = (LinkLabel)select(window, "Broken")[1];
                     Assert.Equal(new[] { Localization.Error }, Modal.Answer(() => invoke(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0])), DialogResult.OK));
+
+                    foreach (LinkLabel address in new[] { (LinkLabel)select(window, "Web")[1], select(window, "Me").OfType<LinkLabel>().Single(l => l.Text == "me@web.example") })
+                    {
+                        Assert.Empty(Modal.Answer(() => invoke(address, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(address.Links[0])), DialogResult.OK));
+                    }
+                    Func<string[]> opened = () => File.Exists(TestEnvironment.Opened) ? File.ReadAllLines(TestEnvironment.Opened) : new string[0];
+                    waitFor(() => opened().Contains("mailto:me@web.example"));
+                    Assert.Contains("http://www.web.example", opened());
+                    Assert.Contains("mailto:me@web.example", opened());
                 }
             }
             finally

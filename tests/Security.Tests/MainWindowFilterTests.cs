@@ -175,7 +175,7 @@ namespace galmeRo.mSecure.Tests
                 press(window, Keys.Control | Keys.V);
                 MRecord copy = data.Records.Last();
                 Assert.Equal(4, data.Records.Count);
-                Assert.True(copy.RecordID > 3);
+                Assert.Equal(4, data.Records.Select(r => r.RecordID).Distinct().Count());
                 Assert.Equal(new[] { mail.Description, mail.Note, "me@example.org", "pa\tss\\word" }, new[] { copy.Description, copy.Note }.Concat(copy.Fields.Take(2).Select(f => f.Value)));
                 Assert.Same(copy, grid.SelectedRows.Cast<DataGridViewRow>().Single().Tag);
 

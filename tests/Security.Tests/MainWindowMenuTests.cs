@@ -1,10 +1,8 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -187,20 +185,25 @@ namespace galmeRo.mSecure.Tests
         }
 
         [Fact]
-        public void PreferencesTurnWiFiOnWithoutARestart()
+        public void PreferencesTurnWiFiOnWithoutARestartAndWarnOfALanguageChange()
         {
             string sync = phone("From phone", true);
             vault("Kept");
             mSettings.Settings.IsWiFiEnabled = false;
             mSettings.Settings.PortNumber = 0;
+            string language = mSettings.Settings.UserLanguage == "en-US" ? string.Empty : "en-US";
             using (MainWindow window = new MainWindow())
             {
+                System.Collections.Generic.List<string> shown = null;
                 window.Click("preferencesToolStripMenuItem", f =>
                 {
                     ((CheckBox)f.Controls.Find("chkWiFiEnable", true)[0]).Checked = false;
-                    Assert.Equal(new[] { Localization.Port_settings_were_changed }, Modal.Answer(((Button)f.Controls.Find("btnOK", true)[0]).PerformClick, DialogResult.OK));
-                    return DialogResult.OK;
+                    ((ComboBox)f.Controls.Find("cmbLanguage", true)[0]).SelectedValue = language;
+                    shown = Modal.Answer(((Button)f.Controls.Find("btnOK", true)[0]).PerformClick, DialogResult.OK);
+                    return f.DialogResult;
                 });
+                Assert.Equal(new[] { Localization.Port_settings_were_changed, Localization.Warning }, shown);
+                Assert.Equal(language, mSettings.Settings.UserLanguage);
                 Assert.True(mSettings.Settings.IsWiFiEnabled);
                 Assert.Equal("OK", WiFiTests.Send(sync));
                 Assert.Equal(new[] { "From phone" }, rows(window));
@@ -208,11 +211,14 @@ namespace galmeRo.mSecure.Tests
         }
 
         [Fact]
-        public void FontsResetReachesTheGrid()
+        public void GridFontSetsTheRowHeightAndFontsResetReachesTheGrid()
         {
             vault("Kept");
+            DataController.DB.Settings.GridFont = new System.Drawing.Font("Arial", 14f);
+            DataController.DB.Save();
             using (MainWindow window = new MainWindow())
             {
+                Assert.True(window.Get<DataGridView>("gridData").Rows[0].Height > DataController.DB.Settings.GridFont.Height);
                 window.Click("editFontsToolStripMenuItem", f =>
                 {
                     ((Button)f.Controls.Find("btnReset", true)[0]).PerformClick();
@@ -236,15 +242,22 @@ namespace galmeRo.mSecure.Tests
             site.Start();
             Task.Run(() =>
             {
-                HttpListenerContext context = site.GetContext();
-                byte[] body = Encoding.UTF8.GetBytes("99.0.0\nhttps://vendor.example/security/download\n");
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
+                for (int i = 0; i < 2; i++)
+                {
+                    HttpListenerContext context = site.GetContext();
+                    byte[] body = Encoding.UTF8.GetBytes("99.0.0\nhttps://vendor.example/security/download\n");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
             });
             mSettings.Settings.UpdatesUrl = "http://127.0.0.1:" + port + "/version.txt";
+            mSettings.Settings.IsAutoUpdate = true;
             vault();
-            using (MainWindow window = new MainWindow())
+            System.Collections.Generic.List<string> atStart = new System.Collections.Generic.List<string>();
+            using (MainWindow window = new MainWindow(f => { atStart.Add(f.Text); return DialogResult.OK; }))
             {
+                mSettings.Settings.IsAutoUpdate = false;
+                Assert.Contains("Update Available", atStart);
                 Assert.Equal(new[] { "Update Available" }, window.Click("checkForUpdatesToolStripMenuItem"));
                 site.Close();
 
@@ -256,13 +269,17 @@ namespace galmeRo.mSecure.Tests
                 });
                 Assert.Equal(Localization.Trial_Mode, licence);
 
-                // The links would start a browser, so only their wiring is checked.
-                PropertyInfo events = typeof(Component).GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic);
-                object click = typeof(ToolStripItem).GetFields(BindingFlags.Static | BindingFlags.NonPublic).First(f => f.Name == "ClickEvent" || f.Name == "EventClick").GetValue(null);
+                // The links reach the recording xdg-open that the tests put on the PATH.
+                string[] links = { "https://support.vendor.example/windows-user-guides/", "http://vendor.example/support", "http://vendor.example/faqs", "http://vendor.example/videos", "http://www.facebook.com/examplevendor", "https://twitter.com/examplevendor" };
                 foreach (string item in new[] { "usersGuideToolStripMenuItem", "mSecureSupportToolStripMenuItem", "fAQsToolStripMenuItem", "onlineVideoTutorialsToolStripMenuItem", "galmeRoFacebookPageToolStripMenuItem", "galmeRoTwitterPageToolStripMenuItem" })
                 {
-                    Assert.Equal(item + "_Click", ((EventHandlerList)events.GetValue(window.Get<ToolStripItem>(item)))[click].Method.Name);
+                    window.Click(item);
                 }
+                Func<bool> opened = () => File.Exists(TestEnvironment.Opened) && links.All(File.ReadAllLines(TestEnvironment.Opened).Contains);
+                for (DateTime end = DateTime.Now.AddSeconds(10); !opened() && DateTime.Now < end; Thread.Sleep(20))
+                {
+                }
+                Assert.True(opened());
             }
         }
 

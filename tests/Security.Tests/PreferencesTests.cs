@@ -92,6 +92,7 @@ namespace galmeRo.mSecure.Tests
                 form.Close();
             }
             stored();
+            settings.IsAutoUpdate = false;
         }
 
         [Fact]
@@ -121,7 +122,10 @@ namespace galmeRo.mSecure.Tests
                             Directory.CreateDirectory(file);
                         }
                         if (dialog != null)
+                        {
                             dialog.txtPassword.Text = dialog.txtConfirm.Text = fail ? "lost" : "new1";
+                            dialog.txtHint.Text = fail ? "lost hint" : "new hint";
+                        }
                         return DialogResult.OK;
                     });
                     find<Button>(form, "btnCancel").PerformClick();
@@ -132,8 +136,9 @@ namespace galmeRo.mSecure.Tests
             Assert.Equal(new[] { Localization.Set_a_new_Cloud_Password }, change(false));
             Assert.Equal("new1", db.DropboxSyncPassword);
             Assert.True(new SyncFileConverter(File.ReadAllBytes(file)).CheckPassword("new1"));
+            Assert.Equal("new hint", new SyncFileConverter(File.ReadAllBytes(file)).GetHint());
             Assert.Equal(new[] { Localization.Set_a_new_Cloud_Password, Localization.Error }, change(true));
-            Assert.Equal("new1", db.DropboxSyncPassword);
+            Assert.Equal(new[] { "new1", "new hint" }, new[] { db.DropboxSyncPassword, db.DropboxSyncHint });
         }
 
         [Fact]

@@ -45,8 +45,11 @@ namespace galmeRo.mSecure.Tests
             record.Note = "edited on b";
             record.ModDate = DateTime.Now.AddSeconds(2);
             DataController.DB.SaveAndSync(1);
+            DataController.DB.Data.AddRecord(new MRecord { TypeID = 12, Description = "Echo Bank" });
+            DataController.DB.Save();
 
             DataController.TryOpen(Path.Combine(folder, "a.mscw"));
+            DataController.DB.Data.AddRecord(new MRecord { TypeID = 12, Description = "Foxtrot Bank" });
             DataController.DB.SaveAndSync(0);
             Assert.Equal("edited on b", find("Shared").Note);
             DataController.DB.Data.DeleteRecord(find("Shared"));
@@ -57,6 +60,8 @@ namespace galmeRo.mSecure.Tests
             SyncController.AskAutoSync();
             var shown = Modal.Answer(SyncController.DoBackgroundSync, DialogResult.OK);
             Assert.Null(find("Shared"));
+            Assert.NotNull(find("Echo Bank"));
+            Assert.NotNull(find("Foxtrot Bank"));
             Assert.Equal(new[] { Localization.Success }, shown);
 
             DataController.DB.Settings.DropboxSyncPassword = "wrong";
