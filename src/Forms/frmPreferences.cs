@@ -366,27 +366,28 @@ namespace galmeRo.mSecure.Forms
                                 string newPassword = csp.Password;
                                 string newHint = csp.Hint;
                                 string oldHint = dbsettings.DropboxSyncHint;
+
                                 // The re-encrypted file carries the stored hint, so the new one is
-                                // stored first, and the old one put back if the change fails.
+                                // stored while ChangePassword runs.
                                 dbsettings.DropboxSyncHint = newHint;
                                 try
                                 {
                                     TryReloadSettings = isfc.ChangePassword(currentSyncFileProvider.Password, newPassword);
-                                    // The re-encrypted data is uploaded, and the provider and the
-                                    // stored password updated, only after ChangePassword succeeds.
-                                    if (TryReloadSettings)
-                                    {
-                                        byte[] newdata = isfc.GetFile();
-                                        currentSyncFileProvider.UploadSyncFile(newdata);
-                                        dbsettings.DropboxSyncPassword = newPassword;
-                                        currentSyncFileProvider.Password = newPassword;
-                                        currentSyncFileProvider.Hint = newHint;
-                                    }
                                 }
-                                catch
+                                finally
                                 {
                                     dbsettings.DropboxSyncHint = oldHint;
-                                    throw;
+                                }
+                                // The re-encrypted data is uploaded, and the provider and the
+                                // stored settings updated, only after ChangePassword succeeds.
+                                if (TryReloadSettings)
+                                {
+                                    byte[] newdata = isfc.GetFile();
+                                    currentSyncFileProvider.UploadSyncFile(newdata);
+                                    dbsettings.DropboxSyncPassword = newPassword;
+                                    dbsettings.DropboxSyncHint = newHint;
+                                    currentSyncFileProvider.Password = newPassword;
+                                    currentSyncFileProvider.Hint = newHint;
                                 }
                             }
                         }

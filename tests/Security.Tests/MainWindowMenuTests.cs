@@ -191,19 +191,19 @@ namespace galmeRo.mSecure.Tests
             vault("Kept");
             mSettings.Settings.IsWiFiEnabled = false;
             mSettings.Settings.PortNumber = 0;
-            string language = mSettings.Settings.UserLanguage == "en-US" ? string.Empty : "en-US";
+            mSettings.Settings.UserLanguage = string.Empty;
             using (MainWindow window = new MainWindow())
             {
                 System.Collections.Generic.List<string> shown = null;
                 window.Click("preferencesToolStripMenuItem", f =>
                 {
                     ((CheckBox)f.Controls.Find("chkWiFiEnable", true)[0]).Checked = false;
-                    ((ComboBox)f.Controls.Find("cmbLanguage", true)[0]).SelectedValue = language;
+                    ((ComboBox)f.Controls.Find("cmbLanguage", true)[0]).SelectedValue = "en-US";
                     shown = Modal.Answer(((Button)f.Controls.Find("btnOK", true)[0]).PerformClick, DialogResult.OK);
                     return f.DialogResult;
                 });
                 Assert.Equal(new[] { Localization.Port_settings_were_changed, Localization.Warning }, shown);
-                Assert.Equal(language, mSettings.Settings.UserLanguage);
+                Assert.Equal("en-US", mSettings.Settings.UserLanguage);
                 Assert.True(mSettings.Settings.IsWiFiEnabled);
                 Assert.Equal("OK", WiFiTests.Send(sync));
                 Assert.Equal(new[] { "From phone" }, rows(window));

@@ -25,8 +25,11 @@ namespace galmeRo.mSecure.Tests
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Modal && f.Visible);
                 if (dialog != null)
                 {
+                    // Stopped meanwhile, so the dialogs that answer opens are left to its own Answer.
+                    timer.Stop();
                     captions.Add(dialog.Text);
                     dialog.DialogResult = answer(dialog);
+                    timer.Start();
                 }
             };
             timer.Start();
