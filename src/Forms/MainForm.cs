@@ -908,6 +908,8 @@ namespace galmeRo.mSecure.Forms
         private void addRowsToGrid(MSecureData data, MType type, int columnnumber)
         {
             SocketController.ClearSocketState();
+            // Mono draws no text that doesn't fit in its row, so the rows' height follows the grid font.
+            int rowHeight = gridData.DefaultCellStyle.Font.Height + 9;
             foreach (var record in data.Records)
             {
                 if (FilterController.IsMatched(record))
@@ -959,8 +961,7 @@ namespace galmeRo.mSecure.Forms
                     }
 
                     var rowGrid = new DataGridViewRow();
-                    // Mono draws no text that doesn't fit in its row, so the row's height follows the grid font.
-                    rowGrid.Height = gridData.DefaultCellStyle.Font.Height + 9;
+                    rowGrid.Height = rowHeight;
                     rowGrid.CreateCells(gridData, rowData);
                     var cell = new DataGridViewImageCell(false);
                     cell.ImageLayout = DataGridViewImageCellLayout.Zoom;
