@@ -88,7 +88,6 @@ namespace galmeRo.mSecure.Forms
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // lblAutoLock
             // 
@@ -419,7 +418,6 @@ namespace galmeRo.mSecure.Forms
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "frmPreferences";
             this.ShowInTaskbar = false;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmPreferences_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmPreferences_FormClosed);
             this.Load += new System.EventHandler(this.frmPreferences_Load);
             ((System.ComponentModel.ISupportInitialize)(this.txtAutoLock)).EndInit();

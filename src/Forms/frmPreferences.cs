@@ -18,9 +18,8 @@ namespace galmeRo.mSecure.Forms
 {
     public partial class frmPreferences : Form
     {
-        #region Fields (6)
+        #region Fields (5)
 
-        bool canClose = true;
         bool firstEnter = true;
         bool language_Changed = false;
         IPAddress ip;
@@ -69,12 +68,6 @@ namespace galmeRo.mSecure.Forms
 
         #region Event Handlers (19)
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            // Cancel always closes the dialog.
-            canClose = true;
-        }
-
         private void btnOK_Click(object sender, EventArgs e)
         {
             try
@@ -121,11 +114,6 @@ namespace galmeRo.mSecure.Forms
             // language_Changed is set only by saveSettings and is reset on Load.
             if (language_Changed)
                 MShow.Warning(Localization.Please_restart_the_application_for_language_change_to_take_effect);
-        }
-
-        private void frmPreferences_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            e.Cancel = !canClose;
         }
         
         private void frmPreferences_Load(object sender, EventArgs e)
@@ -601,9 +589,6 @@ namespace galmeRo.mSecure.Forms
         /// <returns>true if port was changed, or Wi-Fi was turned on or off</returns>
         private bool saveSettings()
         {
-            // Reset first, so an earlier failed save does not block closing after this one
-            // succeeds.
-            canClose = true;
             mSettings settings = mSettings.Settings;
 
             if (chkAutoLock.Checked)
