@@ -93,13 +93,15 @@ namespace galmeRo.mSecure.Forms
 		/// </summary>
 		private Font getFont(Font f)
 		{
-			FontDialog fd = new FontDialog();
-			fd.Font = f;
+			using (FontDialog fd = new FontDialog())
+			{
+				fd.Font = f;
 
-			if (fd.ShowDialog() == DialogResult.OK)
-				return fd.Font;
-			else
-				return null;
+				if (fd.ShowDialog() == DialogResult.OK)
+					return fd.Font;
+				else
+					return null;
+			}
 		}
 
 		/// <summary>

@@ -2514,31 +2514,32 @@ namespace galmeRo.mSecure.Forms
         /// </summary>
         private MRecord editORaddRecord(MRecord record)
         {
-            frmItem item = new frmItem();
-
-            string typeName = getTypeFilterName();
-            item.SetDefaultType(typeName);
-            string groupName = getGroupFilterName();
-            item.SetDefaultGroup(groupName);
-            item.PutValue(record);
-            DialogResult result = item.ShowDialog();
-            if (result == DialogResult.OK)
+            using (frmItem item = new frmItem())
             {
-                MRecord newRecord = item.GetValue();              
-                if (MRecord.IsEqualExceptModDate(newRecord, record))
+                string typeName = getTypeFilterName();
+                item.SetDefaultType(typeName);
+                string groupName = getGroupFilterName();
+                item.SetDefaultGroup(groupName);
+                item.PutValue(record);
+                DialogResult result = item.ShowDialog();
+                if (result == DialogResult.OK)
                 {
-                    return null;
-                }     
-                newRecord.ModDate = DateTime.Now;               
-                return newRecord;
-            }
-            else
-            {
-                if (LockController.Current != null)
-                {
-                    if (LockController.Current.LockState == LockController.LockStateEnum.Lock)
+                    MRecord newRecord = item.GetValue();              
+                    if (MRecord.IsEqualExceptModDate(newRecord, record))
                     {
-                        LockController.Current.SetPasswordFocus();
+                        return null;
+                    }     
+                    newRecord.ModDate = DateTime.Now;               
+                    return newRecord;
+                }
+                else
+                {
+                    if (LockController.Current != null)
+                    {
+                        if (LockController.Current.LockState == LockController.LockStateEnum.Lock)
+                        {
+                            LockController.Current.SetPasswordFocus();
+                        }
                     }
                 }
             }
@@ -2679,7 +2680,8 @@ namespace galmeRo.mSecure.Forms
                     }
                     createDatabase(dlg.FileName);
                 }
-                else if (LockController.Current.LockState == LockController.LockStateEnum.Unlocked)
+                // after a cancelled or failed New, an unlocked vault frees the link again
+                if (LockController.Current.LockState == LockController.LockStateEnum.Unlocked)
                 {
                     SocketController.ClearSocketState();
                 }

@@ -485,39 +485,41 @@ namespace galmeRo.mSecure.Forms
 
             while (doWhile)
             {
-                frmSetSyncPassword sspf = new frmSetSyncPassword(hint);
-                DialogResult DialogResult = sspf.ShowDialog();
-                if (DialogResult == DialogResult.OK)
+                using (frmSetSyncPassword sspf = new frmSetSyncPassword(hint))
                 {
-                    string syncPassword = sspf.Password;
-                    DataConversion syncPasswordKey = new DataConversion(syncPassword);
-                    bool happy = sfc.CheckPassword(syncPassword);
-
-                    if (happy)
+                    DialogResult DialogResult = sspf.ShowDialog();
+                    if (DialogResult == DialogResult.OK)
                     {
-                        if (sfp != null)
+                        string syncPassword = sspf.Password;
+                        DataConversion syncPasswordKey = new DataConversion(syncPassword);
+                        bool happy = sfc.CheckPassword(syncPassword);
+
+                        if (happy)
                         {
-                            // Stored only after the password has been checked against the file.
-                            sfp.Hint = hint;
-                            sfp.Password = syncPassword;
+                            if (sfp != null)
+                            {
+                                // Stored only after the password has been checked against the file.
+                                sfp.Hint = hint;
+                                sfp.Password = syncPassword;
+                            }
+                            doWhile = false;
+                            spr = SetSyncPasswordResultEnum.OK;
                         }
+                        else
+                        {
+                            MShow.Error(Localization.Password_does_not_match_remote_sync_file, Localization.Incorrect_Password);
+                        }
+                    }
+                    else if (DialogResult == DialogResult.Abort)
+                    {
                         doWhile = false;
-                        spr = SetSyncPasswordResultEnum.OK;
+                        spr = SetSyncPasswordResultEnum.Reset;
                     }
                     else
                     {
-                        MShow.Error(Localization.Password_does_not_match_remote_sync_file, Localization.Incorrect_Password);
+                        doWhile = false;
+                        spr = SetSyncPasswordResultEnum.Cancel;
                     }
-                }
-                else if (DialogResult == DialogResult.Abort)
-                {
-                    doWhile = false;
-                    spr = SetSyncPasswordResultEnum.Reset;
-                }
-                else
-                {
-                    doWhile = false;
-                    spr = SetSyncPasswordResultEnum.Cancel;
                 }
             }
             return spr;

@@ -37,8 +37,7 @@ namespace galmeRo.mSecure.Model
             if (db != null && db.Data != null)
             {
                 data = db.Data;
-                // Missing records count as zero for the show-all entries. The loop below still
-                // enumerates data.Records directly.
+                // Missing records count as zero, for the show-all entries and in the loop below.
                 int rc = data.Records == null ? 0 : data.Records.Count;
 
                 //Init types
@@ -63,7 +62,7 @@ namespace galmeRo.mSecure.Model
                 // Records with unknown IDs are counted only in the show-all totals. For example, 3
                 // records of type 7 give the type-7 entry an Amount of 3, and show-all stays at
                 // the total record count.
-                foreach (MRecord r in data.Records)
+                foreach (MRecord r in data.Records ?? new List<MRecord>())
                 {
                     tid = r.TypeID;
 

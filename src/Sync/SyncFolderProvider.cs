@@ -107,12 +107,13 @@ namespace galmeRo.mSecure.Sync
 
         public SyncFileInfo GetSyncFileInfo()
         {
-            // FileName is never set here, so IsOK stays false even when the file exists.
             SyncFileInfo result = new SyncFileInfo();
 
             String fn = getSyncFileName();
             if (File.Exists(fn))
             {
+                result.FileName = Path.GetFileName(fn);
+                result.FileSize = (Int32)new FileInfo(fn).Length;
                 result.DateCreated = File.GetCreationTime(fn);
                 result.DateModified = File.GetLastWriteTime(fn);
             }

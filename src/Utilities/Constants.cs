@@ -216,9 +216,8 @@ namespace galmeRo.mSecure.Utilities
 		/// <returns>a cleaned string</returns>
 		public static string NormalizeEndLines(String s)
 		{
-			// Every CR becomes LF first, so a CRLF pair turns into two LFs and then two CRLFs;
-			// "a\r\nb" comes back as "a\r\n\r\nb".
-			String sTemp = s.Replace('\r', '\n');
+			// A CRLF pair is one line break; every other CR becomes LF first.
+			String sTemp = s.Replace("\r\n", "\n").Replace('\r', '\n');
 
 			//bug #1570 - made sure \n has at least one \r before it
 			sTemp = sTemp.Replace("\n", "\r\n");

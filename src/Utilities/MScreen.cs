@@ -31,9 +31,9 @@ namespace galmeRo.mSecure.Utilities
                 // Return boolean that works, or continue to other screens
                 if (!formBounds.IsEmpty)
                 {
-                    // The intersection always lies inside the working area, so this holds whenever
-                    // any part of the form overlaps this screen.
-                    if (screen.WorkingArea.Contains(formBounds))
+                    // The form fits only when the working area holds all of it, not just the
+                    // intersection.
+                    if (screen.WorkingArea.Contains(new Rectangle(location, size)))
                         return true;
                 }
             }
@@ -50,7 +50,7 @@ namespace galmeRo.mSecure.Utilities
                 formRectangle.Intersect(screen.WorkingArea);
 
                 // If the screen contains the form, we're done
-                if (!formRectangle.IsEmpty && screen.WorkingArea.Contains(formRectangle))
+                if (!formRectangle.IsEmpty && screen.WorkingArea.Contains(form.Bounds))
                     return true;
             }
 

@@ -41,6 +41,8 @@ namespace galmeRo.mSecure.Tests
             mSettings.Settings.MRUList.Clear();
             Program.FileName = string.Empty;
             string last = Path.Combine(folder, "last.mscw");
+            // "Ask me later" asks again at the next start.
+            new MainWindow(f => DialogResult.Retry).Dispose();
             using (MainWindow window = new MainWindow(f => DialogResult.Yes))
             {
                 Assert.Equal(DataController.getDefaultDBFile(), DataController.DB.Filename);

@@ -78,7 +78,8 @@ namespace galmeRo.mSecure.Tests
             DataController.CreateNewDB(Path.Combine(folder, "detail.mscw"));
             webLogin("Example", "www.example.org");
             add(18, "Me", "").Fields[14].Value = "alice@example.org";
-            add(2, "Bank", "", "", "", " Visit http://a.example and www.b.example today");
+            add(2, "Bank", "line 1\r\nline 2", "", "", " Visit http://a.example and www.b.example today");
+            DataController.DB.Data.AddRecord(new MRecord { TypeID = 999, GroupID = Constants.kPersonalGroupID, Description = "Loose" });
             using (MainWindow window = open())
             {
                 List<Control> rows = select(window, "Example");
@@ -100,6 +101,14 @@ namespace galmeRo.mSecure.Tests
                 LinkLabel words = (LinkLabel)select(window, "Bank")[1];
                 Assert.Equal(new object[] { 7, 16, "http://a.example", 28, 13, "www.b.example" },
                     words.Links.Cast<LinkLabel.Link>().SelectMany(l => new[] { l.Start, l.Length, l.LinkData }));
+                Assert.Equal("line 1\r\nline 2", select(window, "Bank").Last().Text);
+
+                // A record of an unknown type is listed, and showing it leaves the window's layout working.
+                select(window, "Loose");
+                SplitContainer split = window.Get<SplitContainer>("splitContainer1");
+                int width = split.Width;
+                window.Form.Width += 40;
+                Assert.Equal(width + 40, split.Width);
 
                 select(window, "Example");
                 DateTime before = web.ModDate;

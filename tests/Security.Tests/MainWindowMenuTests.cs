@@ -177,10 +177,14 @@ namespace galmeRo.mSecure.Tests
                 Modal.Answer(() => WiFiTests.Send(backup), DialogResult.Yes);
                 Assert.Equal(new[] { "Phone backup" }, rows(window));
 
-                // A cancelled Open leaves the link free.
+                // A cancelled Open or a failed New leaves the link free.
                 window.Click("OpenTtoolStripMenuItem", f => DialogResult.Cancel);
                 Assert.Equal("OK", WiFiTests.Send(sync));
                 Assert.Equal(new[] { "From phone" }, rows(window));
+                string plain = Path.Combine(folder, "plain");
+                File.WriteAllText(plain, "");
+                Assert.Contains(Localization.Error, window.Click("NewToolStripMenuItem", f => f.Text == Localization.Error ? DialogResult.OK : MainWindow.ChooseFile(f, Path.Combine(plain, "new.mscw"))));
+                Assert.Equal("OK", WiFiTests.Send(sync));
             }
         }
 

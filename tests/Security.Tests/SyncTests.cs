@@ -37,6 +37,9 @@ namespace galmeRo.mSecure.Tests
             DataController.DB.Data.AddRecord(new MRecord { TypeID = 12, GroupID = 3, Description = "Shared", ModDate = DateTime.Now });
             DataController.DB.SaveAndSync(1);
             Assert.True(File.Exists(Path.Combine(shared, "mSecureSync.mscc")));
+            SyncFileInfo info = new SyncFolderProvider().GetSyncFileInfo();
+            Assert.True(info.IsOK());
+            Assert.Equal(new FileInfo(Path.Combine(shared, "mSecureSync.mscc")).Length, info.FileSize);
 
             createSyncedVault("b.mscw", SyncTypesEnum.SharedFile, shared);
             DataController.DB.SaveAndSync(0);

@@ -95,7 +95,7 @@ namespace galmeRo.mSecure.Resources.DefaultTypes
                         "2:False:" + MTypeField.CONST_TYPE_Text_Field + ":True:" + Localization.TField_Name,
                         "3:False:" + MTypeField.CONST_TYPE_Text_Field + ":True:" + Localization.TField_Doctor,
                         "4:False:" + MTypeField.CONST_TYPE_Text_Field + ":True:" + Localization.TField_Pharmacy,
-                        "5:False:" + MTypeField.CONST_TYPE_Alpha_Numeric_Field + ":True:" + Localization.TField_Phone_No),
+                        "5:False:" + MTypeField.CONST_TYPE_Phone_Number_Field + ":True:" + Localization.TField_Phone_No),
 
                     addType(14, Localization.TName_Registration_Codes  , "cards",
                         "1:False:" + MTypeField.CONST_TYPE_Alpha_Numeric_Field + ":True:" + Localization.TField_Number,

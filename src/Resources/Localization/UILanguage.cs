@@ -80,12 +80,15 @@ namespace galmeRo.mSecure.Resources.Localization
         //Sets the language if saved
         public static void SetLanguage(string lang)
         {
-            // Null or empty falls back to DefaultCode. If DefaultCode is null, the CultureInfo
+            // Null, empty or a code not in the list (FindLanguage's empty code, the system
+            // language) falls back to DefaultCode. If DefaultCode is null, the CultureInfo
             // constructor throws.
             if (string.IsNullOrEmpty(lang))
                 lang = DefaultCode;
             else
                 lang = FindLanguage(lang);
+            if (string.IsNullOrEmpty(lang))
+                lang = DefaultCode;
             
                                   
             // Only the UI culture of the calling thread changes. Formatting culture and other
