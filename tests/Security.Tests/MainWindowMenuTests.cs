@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using galmeRo.mSecure.Controllers;
 using galmeRo.mSecure.Conversion;
@@ -237,24 +234,7 @@ namespace galmeRo.mSecure.Tests
         [Fact]
         public void HelpMenuAboutUpdatesAndLinks()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            HttpListener site = new HttpListener();
-            site.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            site.Start();
-            Task.Run(() =>
-            {
-                for (int i = 0; i < 2; i++)
-                {
-                    HttpListenerContext context = site.GetContext();
-                    byte[] body = Encoding.UTF8.GetBytes("99.0.0\nhttps://vendor.example/security/download\n");
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            });
-            mSettings.Settings.UpdatesUrl = "http://127.0.0.1:" + port + "/version.txt";
+            HttpListener site = TestEnvironment.UpdateSite(() => "99.0.0");
             mSettings.Settings.IsAutoUpdate = true;
             vault();
             System.Collections.Generic.List<string> atStart = new System.Collections.Generic.List<string>();

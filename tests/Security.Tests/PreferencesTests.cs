@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using galmeRo.mSecure.Controllers;
 using galmeRo.mSecure.Forms;
@@ -159,25 +156,8 @@ namespace galmeRo.mSecure.Tests
         [Fact]
         public void UpdateCheckTellsWhetherTheSiteHasANewerVersion()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
             string version = null;
-            HttpListener site = new HttpListener();
-            site.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            site.Start();
-            Task.Run(() =>
-            {
-                while (site.IsListening)
-                {
-                    HttpListenerContext context = site.GetContext();
-                    byte[] body = Encoding.UTF8.GetBytes(version + "\nhttps://vendor.example/security/download\n");
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            });
-            mSettings.Settings.UpdatesUrl = "http://127.0.0.1:" + port + "/version.txt";
+            HttpListener site = TestEnvironment.UpdateSite(() => version);
             mSettings.Settings.LastCheckUpdatesDate = DateTime.MinValue;
             Func<string, bool, List<string>> check = (v, silent) =>
             {

@@ -1,5 +1,10 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using galmeRo.mSecure.Utilities;
 
 namespace galmeRo.mSecure.Tests
 {
@@ -32,6 +37,33 @@ namespace galmeRo.mSecure.Tests
             string folder = Path.Combine(root, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
+        }
+
+        /// <summary>
+        /// Serves the update check's version file on a free loopback port until it is closed, with
+        /// the version that version gives at each request, and points the UpdatesUrl setting at it.
+        /// </summary>
+        public static HttpListener UpdateSite(Func<string> version)
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            HttpListener site = new HttpListener();
+            site.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            site.Start();
+            Task.Run(() =>
+            {
+                while (site.IsListening)
+                {
+                    HttpListenerContext context = site.GetContext();
+                    byte[] body = Encoding.UTF8.GetBytes(version() + "\nhttps://vendor.example/security/download\n");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            });
+            mSettings.Settings.UpdatesUrl = "http://127.0.0.1:" + port + "/version.txt";
+            return site;
         }
     }
 }
