@@ -63,15 +63,10 @@ namespace galmeRo.mSecure.Conversion
 				return Utilities.ImportResult.kImportNoData;
 			}
 			string firstLine = strarray[0];
-			string text = strarray[1];
 			if (!this.isTurboPasswordHeader(firstLine))
 			{
 				return Utilities.ImportResult.kImportInvalidFile;
 			}
-			text.Split(new char[]
-			{
-				','
-			});
 			// Record lines start at index 2, so the first two lines never become records.
 			System.Collections.Generic.List<string> list = this.mergeBrokenLines(strarray);
 			Model.MSecureData data = Controllers.DataController.DB.Data;
