@@ -55,31 +55,31 @@ namespace galmeRo.mSecure.Conversion
 		{
 			// Encoding.Default is the machine's ANSI code page, so the file is not decoded as
 			// UTF-8.
-			string[] strarray = System.IO.File.ReadAllLines(filePath, System.Text.Encoding.Default);
+			string[] lines = System.IO.File.ReadAllLines(filePath, System.Text.Encoding.Default);
 			// Valid data needs the header line, the second line and at least one record line.
 			// Files with fewer than three lines are rejected before the header is checked.
-			if (strarray.Length < 3)
+			if (lines.Length < 3)
 			{
 				return Utilities.ImportResult.kImportNoData;
 			}
-			string firstLine = strarray[0];
+			string firstLine = lines[0];
 			if (!this.isTurboPasswordHeader(firstLine))
 			{
 				return Utilities.ImportResult.kImportInvalidFile;
 			}
 			// Record lines start at index 2, so the first two lines never become records.
-			System.Collections.Generic.List<string> list = this.mergeBrokenLines(strarray);
+			System.Collections.Generic.List<string> records = this.mergeBrokenLines(lines);
 			Model.MSecureData data = Controllers.DataController.DB.Data;
-			foreach (string str2 in list)
+			foreach (string line in records)
 			{
 				// The indexing below reads up to element 20, so each line must split into at least
 				// 21 elements.
-				System.Collections.Generic.List<string> list2 = this.readCSVElementsFromLine(str2);
-				Model.MType mType = this.getMType(list2);
+				System.Collections.Generic.List<string> elements = this.readCSVElementsFromLine(line);
+				Model.MType mType = this.getMType(elements);
 				// ImportType may hand back a different type instance. getMRecord must use the
 				// returned one because its TypeID and field IDs are what the record stores.
 				mType = data.ImportType(mType);
-				Model.MRecord @record = this.getMRecord(mType, list2);
+				Model.MRecord @record = this.getMRecord(mType, elements);
 				data.ImportRecord(@record);
 			}
 			return Utilities.ImportResult.kImportSuccess;
@@ -138,36 +138,36 @@ namespace galmeRo.mSecure.Conversion
 		/// </summary>
 		private System.Collections.Generic.List<string> mergeBrokenLines(string[] lines)
 		{
-			System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-			string text = "";
+			System.Collections.Generic.List<string> records = new System.Collections.Generic.List<string>();
+			string record = "";
 			for (int i = 2; i < lines.Length; i++)
 			{
-				string text2 = lines[i];
+				string line = lines[i];
 				// An unfinished record from earlier lines means the line starts inside quotes.
-				bool flag = text.Length > 0;
-				for (int j = 0; j < text2.Length; j++)
+				bool inQuotes = record.Length > 0;
+				for (int j = 0; j < line.Length; j++)
 				{
-					if (text2[j] == '"')
+					if (line[j] == '"')
 					{
-						flag = !flag;
+						inQuotes = !inQuotes;
 					}
 				}
-				if (text.Length > 0)
+				if (record.Length > 0)
 				{
-					text = text + System.Environment.NewLine + text2;
+					record = record + System.Environment.NewLine + line;
 				}
 				else
 				{
-					text = text2;
+					record = line;
 				}
 				// A record still open when the lines run out is never added.
-				if (!flag)
+				if (!inQuotes)
 				{
-					list.Add(text);
-					text = "";
+					records.Add(record);
+					record = "";
 				}
 			}
-			return list;
+			return records;
 		}
 
 		private bool isTurboPasswordHeader(string firstLine)
