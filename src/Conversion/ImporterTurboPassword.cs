@@ -55,7 +55,7 @@ namespace galmeRo.mSecure.Conversion
 		{
 			// Encoding.Default is the machine's ANSI code page, so the file is not decoded as
 			// UTF-8.
-			string[] lines = System.IO.File.ReadAllLines(filePath, System.Text.Encoding.Default);
+			string[] lines = File.ReadAllLines(filePath, System.Text.Encoding.Default);
 			// Valid data needs the header line, the second line and at least one record line.
 			// Files with fewer than three lines are rejected before the header is checked.
 			if (lines.Length < 3)
@@ -68,13 +68,13 @@ namespace galmeRo.mSecure.Conversion
 				return Utilities.ImportResult.kImportInvalidFile;
 			}
 			// Record lines start at index 2, so the first two lines never become records.
-			System.Collections.Generic.List<string> records = this.mergeBrokenLines(lines);
+			List<string> records = this.mergeBrokenLines(lines);
 			Model.MSecureData data = Controllers.DataController.DB.Data;
 			foreach (string line in records)
 			{
 				// The indexing below reads up to element 20, so each line must split into at least
 				// 21 elements.
-				System.Collections.Generic.List<string> elements = this.readCSVElementsFromLine(line);
+				List<string> elements = this.readCSVElementsFromLine(line);
 				Model.MType mType = this.getMType(elements);
 				// ImportType may hand back a different type instance. getMRecord must use the
 				// returned one because its TypeID and field IDs are what the record stores.
@@ -85,7 +85,7 @@ namespace galmeRo.mSecure.Conversion
 			return Utilities.ImportResult.kImportSuccess;
 		}
 
-		private Model.MRecord getMRecord(Model.MType type, System.Collections.Generic.List<string> elements)
+		private Model.MRecord getMRecord(Model.MType type, List<string> elements)
 		{
 			Model.MRecord mRecord = new Model.MRecord();
 			// Element 3 is the Data1 column.
@@ -102,7 +102,7 @@ namespace galmeRo.mSecure.Conversion
 			return mRecord;
 		}
 
-		private void addRecordField(Model.MRecord record, System.Collections.Generic.List<string> elements, Model.MType type, ImporterTurboPassword.enumFields label, ImporterTurboPassword.enumFields data)
+		private void addRecordField(Model.MRecord record, List<string> elements, Model.MType type, ImporterTurboPassword.enumFields label, ImporterTurboPassword.enumFields data)
 		{
 			string fieldname = elements[(int)label];
 			string value = elements[(int)data];
@@ -119,7 +119,7 @@ namespace galmeRo.mSecure.Conversion
 		/// Field names come from the Label2 to Label6 columns (elements 4, 6, 8, 10 and 12), in
 		/// that order.
 		/// </summary>
-		private Model.MType getMType(System.Collections.Generic.List<string> elements)
+		private Model.MType getMType(List<string> elements)
 		{
 			Model.MType mType = new Model.MType();
 			mType.Name = elements[1];
@@ -136,9 +136,9 @@ namespace galmeRo.mSecure.Conversion
 		/// quotes opens or closes a quoted value. For example, 'a,"b' followed by 'c",d' becomes
 		/// 'a,"b\nc",d'.
 		/// </summary>
-		private System.Collections.Generic.List<string> mergeBrokenLines(string[] lines)
+		private List<string> mergeBrokenLines(string[] lines)
 		{
-			System.Collections.Generic.List<string> records = new System.Collections.Generic.List<string>();
+			List<string> records = new List<string>();
 			string record = "";
 			for (int i = 2; i < lines.Length; i++)
 			{
@@ -154,7 +154,7 @@ namespace galmeRo.mSecure.Conversion
 				}
 				if (record.Length > 0)
 				{
-					record = record + System.Environment.NewLine + line;
+					record = record + Environment.NewLine + line;
 				}
 				else
 				{
