@@ -89,9 +89,9 @@ namespace galmeRo.mSecure.Conversion
 		{
 			Model.MRecord mRecord = new Model.MRecord();
 			// Element 3 is the Data1 column.
-			mRecord.Description = elements[3];
+			mRecord.Description = elements[(int)ImporterTurboPassword.enumFields.Data1];
 			mRecord.TypeID = type.TypeID;
-			mRecord.Note = elements[20];
+			mRecord.Note = elements[(int)ImporterTurboPassword.enumFields.Note];
 			// Only the pairs 2 to 6 become fields. Their labels are the same elements getMType
 			// used as field names, so FindField looks up names that type was built with.
 			this.addRecordField(mRecord, elements, type, ImporterTurboPassword.enumFields.Label2, ImporterTurboPassword.enumFields.Data2);
@@ -122,12 +122,12 @@ namespace galmeRo.mSecure.Conversion
 		private Model.MType getMType(List<string> elements)
 		{
 			Model.MType mType = new Model.MType();
-			mType.Name = elements[1];
-			mType.AddField(elements[4]);
-			mType.AddField(elements[6]);
-			mType.AddField(elements[8]);
-			mType.AddField(elements[10]);
-			mType.AddField(elements[12]);
+			mType.Name = elements[(int)ImporterTurboPassword.enumFields.Type];
+			mType.AddField(elements[(int)ImporterTurboPassword.enumFields.Label2]);
+			mType.AddField(elements[(int)ImporterTurboPassword.enumFields.Label3]);
+			mType.AddField(elements[(int)ImporterTurboPassword.enumFields.Label4]);
+			mType.AddField(elements[(int)ImporterTurboPassword.enumFields.Label5]);
+			mType.AddField(elements[(int)ImporterTurboPassword.enumFields.Label6]);
 			return mType;
 		}
 
