@@ -32,7 +32,6 @@ namespace galmeRo.mSecure.Conversion
 			{
 				return ImportResult.kImportInvalidFile;
 			}
-			xmlfile.SelectSingleNode("//Root/Group");
 
 			// "//Group" matches groups at every depth, nested ones included. ImportGroup reads
 			// only direct Entry children, so each entry is imported once, under its nearest group.
