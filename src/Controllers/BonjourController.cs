@@ -96,7 +96,6 @@ namespace galmeRo.mSecure.Controllers
             string syncserviceType = "_msecuresync._tcp.";
             DebugLogging.LogMessage("Bonjour starting");
             string servicename = GetSource();
-            int serviceport = port;
             //We can not allow the service name to be longer than 63 characters in length.
             if (servicename.Length > 63)
             {
@@ -106,7 +105,7 @@ namespace galmeRo.mSecure.Controllers
             // Init runs outside the try, so an exception there reaches the caller instead of the
             // warning path. A running publication is stopped first, or it would stay advertised.
             StopService();
-            Init(backupserviceType, syncserviceType, servicename, serviceport);
+            Init(backupserviceType, syncserviceType, servicename, port);
             try
             {
                 DebugLogging.LogMessage("Publishing sync services");
@@ -148,9 +147,9 @@ namespace galmeRo.mSecure.Controllers
             string username;
             // Lowercasing first makes title-casing normalise all-caps names, e.g. "JSMITH" becomes
             // "Jsmith".
-            username = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(Environment.UserName.ToLower());
+            username = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(Environment.UserName.ToLower());
             string computername;
-            computername = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(Environment.MachineName.ToLower());
+            computername = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(Environment.MachineName.ToLower());
             string source = computername;
             // The machine name is used only when the user name is empty; otherwise this gives e.g.
             // "Jsmith's Computer".
