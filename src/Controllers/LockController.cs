@@ -29,9 +29,9 @@ namespace galmeRo.mSecure.Controllers
             set
             {
                 _LockState = value;
-                bool b = (_LockState == LockStateEnum.Unlocked);
-                ctl.Visible = !b;
-                mainPanel.Visible = b;
+                bool unlocked = (_LockState == LockStateEnum.Unlocked);
+                ctl.Visible = !unlocked;
+                mainPanel.Visible = unlocked;
 
                 // Every non-unlocked state locks the socket; Empty hides the password fields
                 // because there is no vault to check against.
@@ -129,8 +129,8 @@ namespace galmeRo.mSecure.Controllers
         public void EmptyScreen()
         {
             LockState = LockStateEnum.Empty;
-            string hint = Localization.Please_use_File_menu_for_opening_existing_database_or_creaitng_a_new_one;
-            ctl.ShowError(hint);
+            string message = Localization.Please_use_File_menu_for_opening_existing_database_or_creaitng_a_new_one;
+            ctl.ShowError(message);
             mform.ShowTitle();
             mform.EnableMenu(false);
             mform.EnableFileMenuItems(true);
