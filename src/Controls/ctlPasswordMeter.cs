@@ -25,8 +25,8 @@ namespace galmeRo.mSecure.Controls
 
         public void SetStrength(string password)
         {
-            int s = Utilities.Password_Meter.Check(password);
-            reDraw(s);
+            int score = Utilities.Password_Meter.Check(password);
+            reDraw(score);
         }
 
         private void reDraw(int nScore)
@@ -72,9 +72,9 @@ namespace galmeRo.mSecure.Controls
             }
         }
 
-        private void showText(string p)
+        private void showText(string text)
         {
-            lblText.Text = p;
+            lblText.Text = text;
         }
 
         private void showImage(System.Drawing.Image img)
