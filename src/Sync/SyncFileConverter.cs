@@ -85,11 +85,11 @@ namespace galmeRo.mSecure.Sync
             XDocument doc = extractXml(xml);
             if (doc != null)
             {
-                System.Xml.Linq.XElement root = doc.Root;
-                System.Xml.Linq.XElement dict = root.FirstNode as XElement;
+                XElement root = doc.Root;
+                XElement dict = root.FirstNode as XElement;
                 if (dict != null)
                 {
-                    IEnumerable<System.Xml.Linq.XElement> list = dict.Elements();
+                    IEnumerable<XElement> list = dict.Elements();
                     foreach (XElement element in list)
                     {
                         String tagname = element.Name.LocalName;
@@ -128,7 +128,7 @@ namespace galmeRo.mSecure.Sync
             }
             try
             {
-                result = System.Xml.Linq.XDocument.Parse(realxml);
+                result = XDocument.Parse(realxml);
             }
             catch (Exception e)
             {
