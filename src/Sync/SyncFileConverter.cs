@@ -23,11 +23,11 @@ namespace galmeRo.mSecure.Sync
 
         private void createXmlData(Model.MSecureData db, String password)
         {
-            DataConversion d = new DataConversion(password);
-            ExporterXML e = new ExporterXML(ExporterXML.EnumSyncFormat.Sync, d);
+            DataConversion conversion = new DataConversion(password);
+            ExporterXML exporter = new ExporterXML(ExporterXML.EnumSyncFormat.Sync, conversion);
             // Replaces the held XML, so GetFile returns data encrypted with this password from
             // here on.
-            xml = e.CreateMSyncMessage(d, db);
+            xml = exporter.CreateMSyncMessage(conversion, db);
         }
 
         public Byte[] GetFile()
@@ -37,9 +37,9 @@ namespace galmeRo.mSecure.Sync
 
         public Model.MSecureData GetDB(String password)
         {
-            Model.MSecureData d = new Model.MSecureData();
-            d.LoadFromDropbox(xml, password);
-            return d;
+            Model.MSecureData db = new Model.MSecureData();
+            db.LoadFromDropbox(xml, password);
+            return db;
         }
 
         /// <summary>
@@ -48,18 +48,18 @@ namespace galmeRo.mSecure.Sync
         /// </summary>
         public Boolean ChangePassword(String oldPwd, String newPwd)
         {
-            Model.MSecureData d = GetDB(oldPwd);
-            createXmlData(d, newPwd);
+            Model.MSecureData db = GetDB(oldPwd);
+            createXmlData(db, newPwd);
             return true;
         }
         public Boolean CheckPassword(String password)
         {
             Boolean result = false;
-            DataConversion d = new DataConversion(password);
+            DataConversion conversion = new DataConversion(password);
             // The password check uses only the "heuristic" crib value. When that key is absent the
             // crib is an empty string.
             String crib = GetCrib();
-            result = d.CheckCrib(crib);
+            result = conversion.CheckCrib(crib);
             return result;
         }
 
