@@ -16,9 +16,9 @@ namespace galmeRo.mSecure.Sync
     public class SyncFolderProvider : ISyncFileProvider
     {
         private String sharedFolder { get; set; }
-        public System.String Password { get; set; }
+        public String Password { get; set; }
 
-        public System.String Hint { get; set; }
+        public String Hint { get; set; }
 
         #region Constructors
         public SyncFolderProvider()
