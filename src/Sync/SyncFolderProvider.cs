@@ -137,9 +137,9 @@ namespace galmeRo.mSecure.Sync
             File.WriteAllBytes(fn, bdata);
             // Reads the file back and compares it byte for byte, because the write may not have
             // landed intact.
-            Byte[] data = File.ReadAllBytes(fn);
+            Byte[] readBack = File.ReadAllBytes(fn);
 
-            Boolean result = compareBytes(bdata, data);
+            Boolean result = compareBytes(bdata, readBack);
             if (!result)
             {
                 // Lets queued UI messages run before the single retry. The retry is not verified;
@@ -147,9 +147,9 @@ namespace galmeRo.mSecure.Sync
                 Application.DoEvents();
                 File.WriteAllBytes(fn, bdata);
                 var stg = DataController.DB.Settings;
-                String fn2 = Path.Combine(stg.DropboxFolder, "winsync.log");
+                String logFile = Path.Combine(stg.DropboxFolder, "winsync.log");
                 string logmessage = String.Format("Synced on second attempt at {0}, File length={1}\r\n", DateTime.Now, bdata.Length);
-                File.AppendAllText(fn2, logmessage);
+                File.AppendAllText(logFile, logmessage);
             }
         }
 
@@ -221,16 +221,16 @@ namespace galmeRo.mSecure.Sync
                 //And adds a \mSecure folder to the end of the path
                 //This should only happen when the dropbox folder
                 //is selected.  Trailing logic.
-                string tmpstr = Path.GetFileName(sharedFolder);
+                string folderName = Path.GetFileName(sharedFolder);
                 // Picking the root "dropbox" folder itself redirects to its mSecure subfolder,
                 // which is created if missing. Any IO error is swallowed, so the path may point to
                 // a folder that does not exist.
-                if (tmpstr != null && (tmpstr.ToLower() == "dropbox"))
+                if (folderName != null && (folderName.ToLower() == "dropbox"))
                 {
                     //The currently selected folder is the dropbox folder
-                    string s = Path.Combine(sharedFolder, "mSecure");
-                    sharedFolder = s;
-                    if (!Directory.Exists(s))
+                    string subfolder = Path.Combine(sharedFolder, "mSecure");
+                    sharedFolder = subfolder;
+                    if (!Directory.Exists(subfolder))
                     {
                         Directory.CreateDirectory(sharedFolder);
                     }
@@ -255,10 +255,10 @@ namespace galmeRo.mSecure.Sync
                 }
             }
 
-            String projects = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            if (Directory.Exists(projects))
+            String personalFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            if (Directory.Exists(personalFolder))
             {
-                String dirname2 = Path.Combine(projects, "Dropbox");
+                String dirname2 = Path.Combine(personalFolder, "Dropbox");
                 if (Directory.Exists(dirname2))
                 {
                     return dirname2;
