@@ -65,8 +65,8 @@ namespace galmeRo.mSecure.Utilities
         private static Int32 toInt(String s)
         {
             Int32 result;
-            Boolean bres = Int32.TryParse(s, out result);
-            if (!bres)
+            Boolean parsed = Int32.TryParse(s, out result);
+            if (!parsed)
             {
                 // Widths that do not parse fall back to 100.
                 result = 100;
@@ -80,7 +80,7 @@ namespace galmeRo.mSecure.Utilities
             if (cWidth != null)
             {
                 String sep = string.Empty;
-                foreach (KeyValuePair<String, Int32[]> de in cWidth)
+                foreach (KeyValuePair<String, Int32[]> entry in cWidth)
                 {
                     sb.Append(sep);
                     // No separator comes before the first record; every later one is preceded by
@@ -89,8 +89,8 @@ namespace galmeRo.mSecure.Utilities
                     {
                         sep = typeseparator.ToString();
                     }
-                    sb.Append(de.Key);
-                    foreach (Int32 width in de.Value)
+                    sb.Append(entry.Key);
+                    foreach (Int32 width in entry.Value)
                     {
                         sb.Append(widthseparator);
                         sb.Append(width);
@@ -153,8 +153,8 @@ namespace galmeRo.mSecure.Utilities
             Int32[] result = null;
             if (cWidth != null)
             {
-                Boolean bres = cWidth.TryGetValue(key, out result);
-                if (!bres)
+                Boolean found = cWidth.TryGetValue(key, out result);
+                if (!found)
                 {
                     result = null;
                 }
