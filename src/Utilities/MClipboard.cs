@@ -11,7 +11,6 @@ namespace galmeRo.mSecure.Utilities
         static string saved_text;
         static MClipboard()
         {
-            fTimer = null;
             saved_text = string.Empty;
             fTimer = new Timer();
             fTimer.Interval = 180000;
@@ -38,8 +37,7 @@ namespace galmeRo.mSecure.Utilities
 
         public static string Get()
         {
-            string fText = Clipboard.GetText();
-            return fText;
+            return Clipboard.GetText();
         }
 
         public static void Clear()
