@@ -59,8 +59,7 @@ namespace galmeRo.mSecure.Sync
             {
                 return Error;
             }   
-            String result = String.Format("File name: {0}\nCreated Date:{1}\nModified Date:{2}\nFile size: {3}", FileName, DateCreated, DateModified, FileSize);
-            return result;
+            return String.Format("File name: {0}\nCreated Date:{1}\nModified Date:{2}\nFile size: {3}", FileName, DateCreated, DateModified, FileSize);
         }
         public Boolean IsOK()
         {

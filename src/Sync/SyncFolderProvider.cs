@@ -79,8 +79,7 @@ namespace galmeRo.mSecure.Sync
 
         private String getSyncFileName()
         {
-            String result = Path.Combine(sharedFolder, "mSecureSync.mscc");
-            return result;
+            return Path.Combine(sharedFolder, "mSecureSync.mscc");
         }
 
         public void UnLink()
@@ -100,9 +99,7 @@ namespace galmeRo.mSecure.Sync
 
         public SyncProviderInfo GetProviderInfo()
         {
-            SyncProviderInfo result = new SyncProviderInfo(sharedFolder, Path.Combine(sharedFolder, "mSecureSync.mscc"));
-
-            return result;
+            return new SyncProviderInfo(sharedFolder, Path.Combine(sharedFolder, "mSecureSync.mscc"));
         }
 
         public SyncFileInfo GetSyncFileInfo()

@@ -60,8 +60,7 @@ namespace galmeRo.mSecure.Utilities
         public override String ToString()
         {
             string[] paths = ToArray();
-            string sList = string.Join(";", paths);
-            return sList;
+            return string.Join(";", paths);
         }
 
         /// <summary>
