@@ -14,9 +14,9 @@ namespace galmeRo.mSecure.Utilities
             Error(errortext, Resources.Localization.Localization.Error);
         }
 
-        public static void Error(String errortext, String capture)
+        public static void Error(String errortext, String caption)
         {
-            MessageBox_Show(errortext, capture, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox_Show(errortext, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
         public static void Warning(String warningtext)
@@ -24,9 +24,9 @@ namespace galmeRo.mSecure.Utilities
             Warning(warningtext, Resources.Localization.Localization.Warning);
         }
 
-        public static void Warning(String warningtext, String capture)
+        public static void Warning(String warningtext, String caption)
         {
-            MessageBox_Show(warningtext, capture, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox_Show(warningtext, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
         public static void Info(String infotext)
@@ -35,30 +35,30 @@ namespace galmeRo.mSecure.Utilities
             Info(infotext, "mSecure for Windows");
         }
 
-        public static void Info(String infotext, String capture)
+        public static void Info(String infotext, String caption)
         {
-            MessageBox_Show(infotext, capture, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox_Show(infotext, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
-        public static DialogResult WarningOkCancel(String qtext, String capture)
+        public static DialogResult WarningOkCancel(String qtext, String caption)
         {
-            return MessageBox_Show(qtext, capture, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
+            return MessageBox_Show(qtext, caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
         }
 
-        public static DialogResult Question(String qtext, String capture)
+        public static DialogResult Question(String qtext, String caption)
         {
-            return MessageBox_Show(qtext, capture, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            return MessageBox_Show(qtext, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         }
-        public static void Exclamation(String etext, String capture)
+        public static void Exclamation(String etext, String caption)
         {
             // Calls MessageBox.Show directly, so this message is not logged.
-            MessageBox.Show(etext, capture, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(etext, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
-        private static DialogResult MessageBox_Show(String text, String capture, MessageBoxButtons button, MessageBoxIcon icon)
+        private static DialogResult MessageBox_Show(String text, String caption, MessageBoxButtons button, MessageBoxIcon icon)
         {
-            DebugLogging.LogMessage(String.Format("MessageBox: {0} - {1}", text, capture));
-            return MessageBox.Show(text, capture, button, icon);
+            DebugLogging.LogMessage(String.Format("MessageBox: {0} - {1}", text, caption));
+            return MessageBox.Show(text, caption, button, icon);
         }
 
 
