@@ -346,8 +346,8 @@ namespace galmeRo.mSecure.Forms
                         if (happy)
                         {
                             frmChangeSyncPassword csp = new frmChangeSyncPassword(Localization.Set_a_new_Cloud_Password, Localization.Note_Youll_need_to_change_the_Cloud_Password_for_all_devices_youre_syncing_with_to_match);
-                            DialogResult DialogResult = csp.ShowDialog();
-                            TryReloadSettings = (DialogResult == DialogResult.OK);
+                            DialogResult dlgResult = csp.ShowDialog();
+                            TryReloadSettings = (dlgResult == DialogResult.OK);
                             if (TryReloadSettings)
                             {
                                 DBSettings dbsettings = DataController.DB.Settings;
@@ -487,8 +487,8 @@ namespace galmeRo.mSecure.Forms
             {
                 using (frmSetSyncPassword sspf = new frmSetSyncPassword(hint))
                 {
-                    DialogResult DialogResult = sspf.ShowDialog();
-                    if (DialogResult == DialogResult.OK)
+                    DialogResult dlgResult = sspf.ShowDialog();
+                    if (dlgResult == DialogResult.OK)
                     {
                         string syncPassword = sspf.Password;
                         DataConversion syncPasswordKey = new DataConversion(syncPassword);
@@ -510,7 +510,7 @@ namespace galmeRo.mSecure.Forms
                             MShow.Error(Localization.Password_does_not_match_remote_sync_file, Localization.Incorrect_Password);
                         }
                     }
-                    else if (DialogResult == DialogResult.Abort)
+                    else if (dlgResult == DialogResult.Abort)
                     {
                         doWhile = false;
                         spr = SetSyncPasswordResultEnum.Reset;
