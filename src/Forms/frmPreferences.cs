@@ -804,15 +804,15 @@ namespace galmeRo.mSecure.Forms
                     else if (currentSyncFileProvider.IsReady())
                     {
                         showProgressInfo(Localization.Linking_to_service);
-                        SyncProviderInfo ing = currentSyncFileProvider.GetProviderInfo();
+                        SyncProviderInfo providerInfo = currentSyncFileProvider.GetProviderInfo();
                         // The folder text changes only when the provider reports a value;
                         // otherwise the previous text stays.
-                        if (ing != null && !string.IsNullOrEmpty(ing.Value))
+                        if (providerInfo != null && !string.IsNullOrEmpty(providerInfo.Value))
                         {
-                            txtSharedFolder.Text = ing.Info;
+                            txtSharedFolder.Text = providerInfo.Info;
                         }
 
-                        syncPasswordRequiredMsg = currentSyncFileProvider.LinkErrorText(ing);
+                        syncPasswordRequiredMsg = currentSyncFileProvider.LinkErrorText(providerInfo);
                         if (string.IsNullOrEmpty(syncPasswordRequiredMsg))
                         {
                             byte[] data = loadSyncFile(currentSyncFileProvider);
