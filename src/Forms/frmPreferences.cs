@@ -491,7 +491,6 @@ namespace galmeRo.mSecure.Forms
                     if (dlgResult == DialogResult.OK)
                     {
                         string syncPassword = sspf.Password;
-                        DataConversion syncPasswordKey = new DataConversion(syncPassword);
                         bool happy = sfc.CheckPassword(syncPassword);
 
                         if (happy)
