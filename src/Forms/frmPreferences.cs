@@ -764,7 +764,7 @@ namespace galmeRo.mSecure.Forms
             dbsettings.DropboxAutoSync = chkAutoSync.Checked;
 
             // Raised on every save, whether or not the sync settings changed.
-            galmeRo.mSecure.Controllers.SyncController.FireSyncSettingsChanged();
+            SyncController.FireSyncSettingsChanged();
         }
 
         private void showProgressInfo(string s)
