@@ -132,8 +132,8 @@ namespace galmeRo.mSecure.Forms
 		private void btnReset_Click(object sender, EventArgs e)
 		{
 			gridFont = new Font(@"Microsoft Sans Serif", 8);
-			descriptionFont = new Font(@"Microsoft Sans Serif", 12, System.Drawing.FontStyle.Bold);
-			detailFieldFont = new Font(@"Microsoft Sans Serif", 10, System.Drawing.FontStyle.Bold);
+			descriptionFont = new Font(@"Microsoft Sans Serif", 12, FontStyle.Bold);
+			detailFieldFont = new Font(@"Microsoft Sans Serif", 10, FontStyle.Bold);
 			// Both fields refer to the same Font object.
 			detailValueFont = detailFieldFont;
 			printFont = new Font(@"Arial", 12);
