@@ -108,10 +108,10 @@ namespace galmeRo.mSecure.Forms
 		/// The label shows the font itself, and the tooltip gives its text description. f must not
 		/// be null, because ToString is called on it.
 		/// </summary>
-		private void fillLabel(Label link, Font f)
+		private void fillLabel(Label label, Font f)
 		{
-			link.Font = f;
-			toolTips.SetToolTip(link, f.ToString());
+			label.Font = f;
+			toolTips.SetToolTip(label, f.ToString());
 		}
 
 		#endregion
