@@ -93,7 +93,7 @@ namespace galmeRo.mSecure.Resources.Localization
                                   
             // Only the UI culture of the calling thread changes. Formatting culture and other
             // threads are left alone.
-            System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(lang);                                
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(lang);                                
         }
 
         //Finds what language will be used based on what is in preferences
