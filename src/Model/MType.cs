@@ -76,15 +76,15 @@ namespace galmeRo.mSecure.Model
         /// </summary>
         public int GetNewFieldID()
         {
-            int newfieldid = 0;
+            int maxFieldID = 0;
             foreach (MTypeField field in Fields)
             {
-                if (newfieldid < field.ID)
+                if (maxFieldID < field.ID)
                 {
-                    newfieldid = field.ID;
+                    maxFieldID = field.ID;
                 }
             }
-            return newfieldid + 1;
+            return maxFieldID + 1;
         }
 
         internal MTypeField FindField(String fieldname)
@@ -104,12 +104,12 @@ namespace galmeRo.mSecure.Model
         /// <summary>
         /// Names containing "password", or exactly "pin", ignoring case, make the field sensitive.
         /// </summary>
-        internal MTypeField AddField(string p)
+        internal MTypeField AddField(string fieldName)
         {
             bool secureTypeField = false;
-            string toLowerCase = p.ToLower();
-            if (toLowerCase.Contains("password") || toLowerCase == "pin") { secureTypeField = true; }
-            return AddField(p, secureTypeField);
+            string lowerName = fieldName.ToLower();
+            if (lowerName.Contains("password") || lowerName == "pin") { secureTypeField = true; }
+            return AddField(fieldName, secureTypeField);
         }
 
         public MTypeField AddField(string fieldName, bool bSensitive)
