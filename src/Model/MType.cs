@@ -119,14 +119,13 @@ namespace galmeRo.mSecure.Model
 
         public MTypeField AddField(string fieldName, bool bSensitive, bool showInMain)
         {
-            return AddField(fieldName, bSensitive, showInMain, 0);
+            return AddField(fieldName, bSensitive, showInMain, MTypeField.CONST_TYPE_Text_Field);
         }
 
         public MTypeField AddField(string fieldName, bool bSensitive, bool showInMain, int fieldType)
         {
             MTypeField typeField = new MTypeField(fieldName);
-            int id = GetNewFieldID();
-            typeField.ID = id;
+            typeField.ID = GetNewFieldID();
 
             typeField.Sensitive = bSensitive;
             typeField.ShowInMain = showInMain;
