@@ -257,8 +257,8 @@ namespace galmeRo.mSecure.Model
 
             foreach (MTypeField tf in type.Fields)
             {
-                MTypeField temp = new MTypeField { ID = tf.ID, Name = tf.Name, Sensitive = tf.Sensitive, ShowInMain = tf.ShowInMain, FieldType = tf.FieldType, FieldTypeText = tf.FieldTypeText };
-                AddField(temp);
+                MTypeField fieldCopy = new MTypeField { ID = tf.ID, Name = tf.Name, Sensitive = tf.Sensitive, ShowInMain = tf.ShowInMain, FieldType = tf.FieldType, FieldTypeText = tf.FieldTypeText };
+                AddField(fieldCopy);
             }
         }
 
