@@ -175,13 +175,11 @@ namespace galmeRo.mSecure.Model
             if (contains(this.Description, filter) || contains(this.Note, filter))
                 return true;
 
-            String field;
             if (this.Fields != null)
             {
                 foreach (MRecordField f in this.Fields)
                 {
-                    field = f.Value;
-                    if (contains(field, filter))
+                    if (contains(f.Value, filter))
                         return true;
                 }
             }
