@@ -178,7 +178,7 @@ namespace galmeRo.mSecure.Resources.DefaultTypes
         /// be cut at the colon, and fewer than five parts throws IndexOutOfRangeException. The bool
         /// and int parsing throws FormatException on a malformed value.
         /// </summary>
-        private MType addType(int typeID, string name, string icon, params string[] fieldnames)
+        private MType addType(int typeID, string name, string icon, params string[] fieldSpecs)
         {
             MType type = new MType();
             type.TypeID = typeID;
@@ -187,18 +187,18 @@ namespace galmeRo.mSecure.Resources.DefaultTypes
 
             List<MTypeField> fieldlist = new List<MTypeField>();
 
-            foreach (string fieldname in fieldnames)
+            foreach (string fieldSpec in fieldSpecs)
             {
-                string[] field = fieldname.Split(':');
+                string[] parts = fieldSpec.Split(':');
 
                 MTypeField newfield = new MTypeField();
-                newfield.ID = Int32.Parse(field[0]);
-                newfield.Sensitive = bool.Parse(field[1]);
-                newfield.FieldType = Int32.Parse(field[2]);
-                newfield.ShowInMain = bool.Parse(field[3]);
+                newfield.ID = Int32.Parse(parts[0]);
+                newfield.Sensitive = bool.Parse(parts[1]);
+                newfield.FieldType = Int32.Parse(parts[2]);
+                newfield.ShowInMain = bool.Parse(parts[3]);
                 // Setting Name through the property skips RemoveBadChars, unlike the string
                 // constructors.
-                newfield.Name = field[4];
+                newfield.Name = parts[4];
 
                 fieldlist.Add(newfield);
             }
