@@ -30,7 +30,7 @@ namespace galmeRo.mSecure.Resources.DefaultTypes
             // Each field string has the form "id:sensitive:fieldType:showInMain:name". For
             // example, "2:True:3:False:PIN" gives field 2, which is sensitive, alpha-numeric,
             // hidden from the main view and named PIN.
-            List<MType> defaultTypes = new List<MType>
+            return new List<MType>
                 {
                     addType(2,  Localization.TName_Bank_Accounts       , "moneybag",
                         "1:False:" + MTypeField.CONST_TYPE_Alpha_Numeric_Field + ":True:" + Localization.TField_Account_Number,
@@ -120,8 +120,6 @@ namespace galmeRo.mSecure.Resources.DefaultTypes
                     AddSocialSecurityType(),
                     AddPassportType()
                 };
-
-            return defaultTypes;
         }
 
 
