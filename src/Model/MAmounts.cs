@@ -38,10 +38,10 @@ namespace galmeRo.mSecure.Model
             {
                 data = db.Data;
                 // Missing records count as zero, for the show-all entries and in the loop below.
-                int rc = data.Records == null ? 0 : data.Records.Count;
+                int recordCount = data.Records == null ? 0 : data.Records.Count;
 
                 //Init types
-                listTypes.Add(new MAmount(-1, Constants.kTypeShowAll, rc));
+                listTypes.Add(new MAmount(-1, Constants.kTypeShowAll, recordCount));
                 foreach (var t in data.Types)
                     listTypes.Add(new MAmount(t.TypeID, t.Name));
                 // The unassigned entry goes last, so records whose TypeID matches no defined type
@@ -50,7 +50,7 @@ namespace galmeRo.mSecure.Model
                 listTypes.Add(new MAmount(MSecureData.UnassignedType.TypeID, MSecureData.UnassignedType.Name));
 
                 //Init groups
-                listGroups.Add(new MAmount(-1, Constants.kGroupsShowAll, rc));
+                listGroups.Add(new MAmount(-1, Constants.kGroupsShowAll, recordCount));
                 foreach (var g in data.Groups)
                     listGroups.Add(new MAmount(g.GroupID, g.Name));
                 if(MSecureData.UnassignedGroup != null)
