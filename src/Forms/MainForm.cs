@@ -2098,20 +2098,20 @@ namespace galmeRo.mSecure.Forms
                 // Allow deleting letters in search
                 if (txtSearch.Focused)
                 {
-                    var sTemp = txtSearch.Text;
-                    var iTemp = txtSearch.SelectionStart;
+                    var searchText = txtSearch.Text;
+                    var selectionStart = txtSearch.SelectionStart;
 
-                    if (iTemp < sTemp.Length)
+                    if (selectionStart < searchText.Length)
                     {
-                        var iTemp1 = txtSearch.SelectionLength;
-                        if (iTemp1 == 0)
+                        var deleteLength = txtSearch.SelectionLength;
+                        if (deleteLength == 0)
                         {
-                            iTemp1 = 1;
+                            deleteLength = 1;
                         }
-                        var qq = sTemp.Substring(0, iTemp);
-                        qq += sTemp.Substring(iTemp + iTemp1);
-                        txtSearch.Text = qq;
-                        txtSearch.SelectionStart = iTemp;
+                        var remainingText = searchText.Substring(0, selectionStart);
+                        remainingText += searchText.Substring(selectionStart + deleteLength);
+                        txtSearch.Text = remainingText;
+                        txtSearch.SelectionStart = selectionStart;
                     }
 
                     return;
