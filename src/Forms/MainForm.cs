@@ -1842,10 +1842,10 @@ namespace galmeRo.mSecure.Forms
         private void copyRowsToClipboard(bool cut)
         {
             DataGridViewSelectedRowCollection rows = gridData.SelectedRows;
-            var N = rows.Count;
+            var count = rows.Count;
             MSecureData data = DataController.DB.Data;
-            StringBuilder x =new StringBuilder();            
-            if (N > 0)
+            StringBuilder text =new StringBuilder();            
+            if (count > 0)
             {
                 foreach(DataGridViewRow row in rows)
                 {
@@ -1857,7 +1857,7 @@ namespace galmeRo.mSecure.Forms
                             string typeName = data.findTypeNameByID(record.TypeID);
                             string groupName = data.findGroupNameByID(record.GroupID);
                             string iconName = record.Icon;
-                            x.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}",
+                            text.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}",
                                 DataConversion.Data2Clipboard(typeName),
                                 DataConversion.Data2Clipboard(iconName),
                                 DataConversion.Data2Clipboard(groupName),
@@ -1867,9 +1867,9 @@ namespace galmeRo.mSecure.Forms
                             foreach(MRecordField field in record.Fields)
                             {
                                 string fieldValue = DataConversion.Data2Clipboard(field.Value);
-                                x.Append("\t" + fieldValue);
+                                text.Append("\t" + fieldValue);
                             }
-                            x.AppendLine();
+                            text.AppendLine();
                         }
                         if (cut)
                         {
@@ -1877,14 +1877,14 @@ namespace galmeRo.mSecure.Forms
                         }
                     }
                 }
-                MClipboard.Put(x.ToString(), false);
+                MClipboard.Put(text.ToString(), false);
                 if (cut)
                 {
-                    DataController.DB.SaveAndSync(N);
+                    DataController.DB.SaveAndSync(count);
                     fillCombos();
                     fillGrid();
                 }
-                MainForm.StatusLine.DisplayStatus(string.Format(Resources.Localization.Localization.items_were_copied_to_the_clipboard, N), true);
+                MainForm.StatusLine.DisplayStatus(string.Format(Resources.Localization.Localization.items_were_copied_to_the_clipboard, count), true);
             }
             else
             {
