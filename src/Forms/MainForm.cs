@@ -1280,14 +1280,14 @@ namespace galmeRo.mSecure.Forms
             noteLabel.TextAlign = ContentAlignment.TopLeft;
             if (!string.IsNullOrEmpty(text))
             {
-                if (field_type == 2)
+                if (field_type == MTypeField.CONST_TYPE_URL_Field)
                 {
                     var link = new System.Windows.Forms.LinkLabel.Link(0, text.Length, text);
                     noteLabel.Links.Add(link);
                     noteLabel.LinkClicked += MainForm_LinkClicked;
                     link.Tag = getClipboardTextForURL(record);
                 }
-                else if (field_type == 5)
+                else if (field_type == MTypeField.CONST_TYPE_Email_Field)
                 {
                     var link = new System.Windows.Forms.LinkLabel.Link(0, text.Length, text);
                     noteLabel.Links.Add(link);
@@ -1339,11 +1339,11 @@ namespace galmeRo.mSecure.Forms
                     if (recordField != null && field != null && field.Name != null)
                     {
                         int fieldType = field.FieldType;
-                        if (isAutoCopyUserName && fieldType == 7) 
+                        if (isAutoCopyUserName && fieldType == MTypeField.CONST_TYPE_Username) 
                         {
                             userName = recordField.Value;
                         }
-                        if (isAutoCopyPassword && fieldType == 8) 
+                        if (isAutoCopyPassword && fieldType == MTypeField.CONST_TYPE_Password) 
                         {
                             password = recordField.Value;
                         }
