@@ -260,7 +260,7 @@ namespace galmeRo.mSecure.Forms
                 Directory.CreateDirectory(path);
             }
             string filename = Path.Combine(path, statfile);
-            string str = dbdata.ToString();
+            string statistics = dbdata.ToString();
 
             if (File.Exists(filename))
             {
@@ -270,7 +270,7 @@ namespace galmeRo.mSecure.Forms
             using (StreamWriter writer = File.CreateText(filename))
             {
                 writer.WriteLine("{0} - {1}", DataController.DB.Filename, DateTime.Now);
-                writer.Write(str);
+                writer.Write(statistics);
                 writer.Close();
             }
             MShow.Info(Resources.Localization.Localization.Statistics_saved_in + filename);
@@ -1259,7 +1259,7 @@ namespace galmeRo.mSecure.Forms
 
         private void addDetailNote(string note)
         {
-            string str = Constants.NormalizeEndLines(note);
+            string noteText = Constants.NormalizeEndLines(note);
             var noteLabel = new Label();
             noteLabel.UseMnemonic = false;
             tlpDetailView.Controls.Add(noteLabel);
@@ -1267,31 +1267,31 @@ namespace galmeRo.mSecure.Forms
             noteLabel.AutoSize = true;
             noteLabel.Padding = new System.Windows.Forms.Padding(10, 0, 5, 5);
             noteLabel.Font = detailValueFont;
-            noteLabel.Text = str;
+            noteLabel.Text = noteText;
         }
 
         private System.Windows.Forms.LinkLabel CreateLinkLabel(MRecord record,  int field_type, string typename, string text)
         {
-            var noteLabel = new System.Windows.Forms.LinkLabel();
-            noteLabel.AutoSize = true;
-            noteLabel.Text = text;
-            noteLabel.Font = detailValueFont;
-            noteLabel.Links.RemoveAt(0);
-            noteLabel.TextAlign = ContentAlignment.TopLeft;
+            var linkLabel = new System.Windows.Forms.LinkLabel();
+            linkLabel.AutoSize = true;
+            linkLabel.Text = text;
+            linkLabel.Font = detailValueFont;
+            linkLabel.Links.RemoveAt(0);
+            linkLabel.TextAlign = ContentAlignment.TopLeft;
             if (!string.IsNullOrEmpty(text))
             {
                 if (field_type == MTypeField.CONST_TYPE_URL_Field)
                 {
                     var link = new System.Windows.Forms.LinkLabel.Link(0, text.Length, text);
-                    noteLabel.Links.Add(link);
-                    noteLabel.LinkClicked += MainForm_LinkClicked;
+                    linkLabel.Links.Add(link);
+                    linkLabel.LinkClicked += MainForm_LinkClicked;
                     link.Tag = getClipboardTextForURL(record);
                 }
                 else if (field_type == MTypeField.CONST_TYPE_Email_Field)
                 {
                     var link = new System.Windows.Forms.LinkLabel.Link(0, text.Length, text);
-                    noteLabel.Links.Add(link);
-                    noteLabel.LinkClicked += MainForm_EMailLinkClicked;
+                    linkLabel.Links.Add(link);
+                    linkLabel.LinkClicked += MainForm_EMailLinkClicked;
                 }    
                 else 
                 {
@@ -1308,8 +1308,8 @@ namespace galmeRo.mSecure.Forms
                             if (word.StartsWith(p) || typename.ToLower() == "url")
                             {
                                 var link = new System.Windows.Forms.LinkLabel.Link(start, word.Length, word);
-                                noteLabel.Links.Add(link);
-                                noteLabel.LinkClicked += MainForm_LinkClicked;
+                                linkLabel.Links.Add(link);
+                                linkLabel.LinkClicked += MainForm_LinkClicked;
                                 link.Tag = getClipboardTextForURL(record);
                                 break;
                             }
@@ -1318,7 +1318,7 @@ namespace galmeRo.mSecure.Forms
                     }
                 }
             }
-            return noteLabel;
+            return linkLabel;
         }
 
         private string getClipboardTextForURL(MRecord record)
