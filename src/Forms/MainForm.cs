@@ -803,20 +803,20 @@ namespace galmeRo.mSecure.Forms
                 }
                 else
                 {
-                    int index0 = FilterController.CurrentRecordID;
+                    int currentRecordID = FilterController.CurrentRecordID;
                     DataGridViewRowCollection rows = gridData.Rows;
                     if (rows != null && rows.Count > 0)
                     {
                         var rowIndex = 0;
-                        if (index0 > 0)
+                        if (currentRecordID > 0)
                         {
                             bool recordFound = false;
-                            for (int rowIndex1 = 0; rowIndex1 < rows.Count; rowIndex1++)
+                            for (int i = 0; i < rows.Count; i++)
                             {
-                                MRecord record = rows[rowIndex1].Tag as MRecord;
-                                if (record != null && record.RecordID == index0)
+                                MRecord record = rows[i].Tag as MRecord;
+                                if (record != null && record.RecordID == currentRecordID)
                                 {
-                                    rowIndex = rowIndex1;
+                                    rowIndex = i;
                                     recordFound = true;
                                     break;
                                 }
