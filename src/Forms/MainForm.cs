@@ -624,8 +624,7 @@ namespace galmeRo.mSecure.Forms
                         {
                             if (record.Description.StartsWith(lastKeys, StringComparison.InvariantCultureIgnoreCase))
                             {
-                                var cell2 = gridData[0, rowIndex];
-                                gridData.CurrentCell = cell2;
+                                gridData.CurrentCell = gridData[0, rowIndex];
                                 break;
                             }
                         }
@@ -637,8 +636,7 @@ namespace galmeRo.mSecure.Forms
                         {
                             if (val.ToString().StartsWith(lastKeys, StringComparison.InvariantCultureIgnoreCase))
                             {
-                                var cell1 = gridData[0, rowIndex];
-                                gridData.CurrentCell = cell1;
+                                gridData.CurrentCell = gridData[0, rowIndex];
                                 break;
                             }
                         }
