@@ -1706,10 +1706,7 @@ namespace galmeRo.mSecure.Forms
 
         private void DisplayExportError(ExportResult error)
         {
-            string str;
-            var resultsDictionary = error;
-            str = Resources.Localization.Localization.There_was_an_unknown_error_during_export;
-            MShow.Error(str, Resources.Localization.Localization.Error);
+            MShow.Error(Resources.Localization.Localization.There_was_an_unknown_error_during_export, Resources.Localization.Localization.Error);
         }
 
         private void mSecureEmailBackupToClipboardToolStripMenuItem_Click(object sender, EventArgs e)
