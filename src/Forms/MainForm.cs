@@ -656,15 +656,6 @@ namespace galmeRo.mSecure.Forms
         {
             try
             {
-                if (this.cmbTypeFilter != null && cmbTypeFilter.SelectedItem != null)
-                {
-                    getTypeFilterName();
-                }
-                if (cmbGroupsFilter != null && cmbGroupsFilter.SelectedItem != null)
-                {
-                    getGroupFilterName();
-                }
-
                 // get and save to file data from iPad
                 MSecureData data = e.Data;
 
@@ -1776,8 +1767,6 @@ namespace galmeRo.mSecure.Forms
         }
         private void importFile(Importer importer)
         {
-            string oldTypeName = getTypeFilterName();
-            string oldGroupName = getGroupFilterName();
             var dlg = new OpenFileDialog();
             dlg.Title = Resources.Localization.Localization.Import_File;
             dlg.Filter = importer.ImporterFilter;
@@ -2850,9 +2839,6 @@ namespace galmeRo.mSecure.Forms
                     throw new Exception(Resources.Localization.Localization.There_are_no_active_database);
                 }
 
-                string oldTypeName = getTypeFilterName();
-                string oldGroupName = getGroupFilterName();
-
                 OpenFileDialog dlg = new OpenFileDialog();
                 dlg.Title = Resources.Localization.Localization.Restore_mSecure_Database;
                 dlg.Filter = "mSecure Files (*.mscx;*.xml;*.txt;*.msim)|*.mscx;*.xml;*.txt;*.msim|All Files (*.*)|*.*;";
@@ -2951,8 +2937,6 @@ namespace galmeRo.mSecure.Forms
                 SyncController.AskAutoSync();                
                 if (DataController.DB != null)
                 {
-                    string prevTypeName = getTypeFilterName();
-                    string prevGroupName = getGroupFilterName();
                     SyncController.DoBackgroundSync();
                     FilterController.SupressFilterChanged = true;
                     fillCombos();
