@@ -1778,8 +1778,8 @@ namespace galmeRo.mSecure.Forms
                 if (result == ImportResult.kImportSuccess)
                 {
                     DataController.DB.Data.Normalize();
-                    int recordsCount1 = DataController.DB.Data.Records.Count;                    
-                    DataController.DB.SaveAndSync(recordsCount1 - recordsCount);
+                    int recordsCountAfterImport = DataController.DB.Data.Records.Count;                    
+                    DataController.DB.SaveAndSync(recordsCountAfterImport - recordsCount);
                     txtSearch.Text = string.Empty;
                     FilterController.Clear();
                     fillCombos();
@@ -2807,7 +2807,7 @@ namespace galmeRo.mSecure.Forms
             {
                 SocketController.SetSocketStateBusy();
                 var exporter = new Conversion.ExporterXML(Conversion.ExporterXML.EnumSyncFormat.Backup, DataController.DB.Converter);
-                byte[] file1 = exporter.CreateMSyncData();
+                byte[] backupData = exporter.CreateMSyncData();
 
                 var dlg = new SaveFileDialog();
                 dlg.Title = Resources.Localization.Localization.Backup_Database;
@@ -2815,7 +2815,7 @@ namespace galmeRo.mSecure.Forms
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     var msim = new Conversion.ImporterMSIM();
-                    msim.Backup(dlg.FileName, file1);
+                    msim.Backup(dlg.FileName, backupData);
                 }
             }
             catch (Exception ex)
@@ -2878,11 +2878,11 @@ namespace galmeRo.mSecure.Forms
 
                         case ".msim":
                         {
-                            Conversion.ImporterMSIM msil = new Conversion.ImporterMSIM();
-                            bool hasImages = msil.CheckPhotos(false);
+                            Conversion.ImporterMSIM msim = new Conversion.ImporterMSIM();
+                            bool hasImages = msim.CheckPhotos(false);
                             if (PromptToConfirm(hasImages))
                             {
-                                xml = msil.Restore(dlg.FileName);
+                                xml = msim.Restore(dlg.FileName);
                                 restoreAndSave(xml);
                             }
                             break;
@@ -2980,11 +2980,11 @@ namespace galmeRo.mSecure.Forms
         /// <summary>
         /// Confirmation prompt for replacing data with backup
         /// </summary>
-        private bool PromptToConfirm(bool msil)
+        private bool PromptToConfirm(bool hasImages)
         {
             string msg = Resources.Localization.Localization.Are_you_sure_you_want_to_replace_the_current_data_with_the_data_from_this_backup;
 
-            if (msil)
+            if (hasImages)
             {
                 msg += "\n\n" + Resources.Localization.Localization.NOTE_Any_photos_or_custom_icons_you_currently_have_will_also_be_removed;
             }
