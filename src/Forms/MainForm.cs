@@ -2305,7 +2305,6 @@ namespace galmeRo.mSecure.Forms
                     {
                         System.Diagnostics.ProcessStartInfo sInfo = new System.Diagnostics.ProcessStartInfo("IExplore.exe", sUrl);
                         System.Diagnostics.Process.Start(sInfo);
-                        sInfo = null;
                     }
                     catch { }
                 }
