@@ -3374,7 +3374,7 @@ namespace galmeRo.mSecure.Forms
             ctlFavoriteFilter.Visible = show;
             
             // set the faves shortcut image on the toolstrip button
-            toolstripFavorites.Image = show ? Properties.Resources.favoritesIconOn : toolstripFavorites.Image = Properties.Resources.favoritesIconOff;
+            toolstripFavorites.Image = show ? Properties.Resources.favoritesIconOn : Properties.Resources.favoritesIconOff;
             this.showFavoritesToolStripMenuItem.Checked = show;
         }
 
