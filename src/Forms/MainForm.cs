@@ -20,7 +20,7 @@ namespace galmeRo.mSecure.Forms
 
     public partial class MainForm : Form
     {
-        private System.DateTime lastTimePressed = System.DateTime.Now;
+        private DateTime lastTimePressed = DateTime.Now;
         private string lastKeys = "";
 
         // first time the Detail View is created, its height is equal to its maximum height.
@@ -577,7 +577,7 @@ namespace galmeRo.mSecure.Forms
         {
             try
             {
-                DateTime nowTime = System.DateTime.Now;
+                DateTime nowTime = DateTime.Now;
                 if (e.KeyChar < 32)
                 {
                     lastKeys = "";
@@ -2303,8 +2303,8 @@ namespace galmeRo.mSecure.Forms
                 {
                     try
                     {
-                        System.Diagnostics.ProcessStartInfo sInfo = new System.Diagnostics.ProcessStartInfo("IExplore.exe", sUrl);
-                        System.Diagnostics.Process.Start(sInfo);
+                        ProcessStartInfo sInfo = new ProcessStartInfo("IExplore.exe", sUrl);
+                        Process.Start(sInfo);
                     }
                     catch { }
                 }
@@ -2592,10 +2592,10 @@ namespace galmeRo.mSecure.Forms
         private void initAutoLock()
         {
             appAutoLock = new ApplicationIdleData.ApplicationIdle();
-            appAutoLock.IdleTime = new System.TimeSpan(0, 1, 0);    // 00:01:00
-            appAutoLock.TickInterval = new System.TimeSpan(0, 0, 10);   // 00:00:10
+            appAutoLock.IdleTime = new TimeSpan(0, 1, 0);    // 00:01:00
+            appAutoLock.TickInterval = new TimeSpan(0, 0, 10);   // 00:00:10
             appAutoLock.WarnSetting = ApplicationIdleData.WarnSettings.Off;
-            appAutoLock.WarnTime = new System.TimeSpan(0, 1, 0);    // 00:01:00
+            appAutoLock.WarnTime = new TimeSpan(0, 1, 0);    // 00:01:00
             appAutoLock.IdleAsync += appAutoLock_IdleAsync;
             
         }
