@@ -46,7 +46,7 @@ namespace galmeRo.mSecure.Forms
             txtSearch.TextBox.MinimumSize = new Size(120, 0);
 
             new LockController(this, splitContainer1);
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
 
             #region grid event handlers
             gridData.Sorted += new System.EventHandler(this.gridData_Sorted);
@@ -1219,7 +1219,7 @@ namespace galmeRo.mSecure.Forms
         private void addDetailRow(MRecord record, int field_type, string typename, string showvalue, string copyvalue, bool sensitive)
         {
 
-            var labelType = new System.Windows.Forms.Label();
+            var labelType = new Label();
             labelType.AutoSize = true;
             labelType.AutoEllipsis = true;
             labelType.Text = typename + ":";
@@ -1254,14 +1254,14 @@ namespace galmeRo.mSecure.Forms
             tlpDetailView.Controls.Add(noteLabel);
             this.tlpDetailView.SetColumnSpan(noteLabel, 3);
             noteLabel.AutoSize = true;
-            noteLabel.Padding = new System.Windows.Forms.Padding(10, 0, 5, 5);
+            noteLabel.Padding = new Padding(10, 0, 5, 5);
             noteLabel.Font = detailValueFont;
             noteLabel.Text = noteText;
         }
 
-        private System.Windows.Forms.LinkLabel CreateLinkLabel(MRecord record,  int field_type, string typename, string text)
+        private LinkLabel CreateLinkLabel(MRecord record,  int field_type, string typename, string text)
         {
-            var linkLabel = new System.Windows.Forms.LinkLabel();
+            var linkLabel = new LinkLabel();
             linkLabel.AutoSize = true;
             linkLabel.Text = text;
             linkLabel.Font = detailValueFont;
@@ -1271,14 +1271,14 @@ namespace galmeRo.mSecure.Forms
             {
                 if (field_type == MTypeField.CONST_TYPE_URL_Field)
                 {
-                    var link = new System.Windows.Forms.LinkLabel.Link(0, text.Length, text);
+                    var link = new LinkLabel.Link(0, text.Length, text);
                     linkLabel.Links.Add(link);
                     linkLabel.LinkClicked += MainForm_LinkClicked;
                     link.Tag = getClipboardTextForURL(record);
                 }
                 else if (field_type == MTypeField.CONST_TYPE_Email_Field)
                 {
-                    var link = new System.Windows.Forms.LinkLabel.Link(0, text.Length, text);
+                    var link = new LinkLabel.Link(0, text.Length, text);
                     linkLabel.Links.Add(link);
                     linkLabel.LinkClicked += MainForm_EMailLinkClicked;
                 }    
@@ -1296,7 +1296,7 @@ namespace galmeRo.mSecure.Forms
                         {
                             if (word.StartsWith(p) || typename.ToLower() == "url")
                             {
-                                var link = new System.Windows.Forms.LinkLabel.Link(start, word.Length, word);
+                                var link = new LinkLabel.Link(start, word.Length, word);
                                 linkLabel.Links.Add(link);
                                 linkLabel.LinkClicked += MainForm_LinkClicked;
                                 link.Tag = getClipboardTextForURL(record);
@@ -2465,7 +2465,7 @@ namespace galmeRo.mSecure.Forms
             }
             catch (Exception ex)
             {
-                Utilities.MShow.Error(ex.Message);
+                MShow.Error(ex.Message);
             }
         }
 
@@ -2565,7 +2565,7 @@ namespace galmeRo.mSecure.Forms
 
         private void showModalForms()
         {
-            foreach (Form form in System.Windows.Forms.Application.OpenForms)
+            foreach (Form form in Application.OpenForms)
             {
                 if (form != this)
                 { 
@@ -2576,7 +2576,7 @@ namespace galmeRo.mSecure.Forms
 
         private void hideModalForms()
         {
-            foreach (Form form in System.Windows.Forms.Application.OpenForms)
+            foreach (Form form in Application.OpenForms)
             {
                 if (form != this)
                 {
