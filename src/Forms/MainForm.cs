@@ -284,8 +284,8 @@ namespace galmeRo.mSecure.Forms
             Point location  = mSettings.Settings.FormLocation;
             Size size   = mSettings.Settings.FormSize;
             DebugLogging.LogMessage("Checking last screen location");
-            Rectangle lastScreen = SystemInformation.VirtualScreen;
-            DebugLogging.LogMessage($"screen = {lastScreen}");
+            Rectangle virtualScreen = SystemInformation.VirtualScreen;
+            DebugLogging.LogMessage($"screen = {virtualScreen}");
 
             if (location.X == 0 && location.Y == 0 &&  size.Width == 1000 && size.Height == 700)
             {//defaults
