@@ -179,10 +179,9 @@ namespace galmeRo.mSecure.Controllers
                     bool ok = db.Converter.CheckPassword(pass, db.TmpCrib);
                     if (ok == true)
                     {
-                        // State is set to Unlocked only after Open, so an exception from Open
+                        // ShowDatabase sets Unlocked only after Open, so an exception from Open
                         // leaves the login panel showing while an error is reported.
                         DataController.Open(pass);
-                        LockState = LockStateEnum.Unlocked;
                         ShowDatabase();
                     }
                     else
