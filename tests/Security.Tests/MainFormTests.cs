@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using galmeRo.mSecure.Controllers;
 using galmeRo.mSecure.Controls;
@@ -156,10 +155,7 @@ namespace galmeRo.mSecure.Tests
                 idle.IdleTime = TimeSpan.FromMilliseconds(200);
                 idle.TickInterval = TimeSpan.FromMilliseconds(50);
                 idle.Start();
-                for (DateTime end = DateTime.Now.AddSeconds(10); LockController.Current.LockState != LockController.LockStateEnum.Lock && DateTime.Now < end; Thread.Sleep(20))
-                {
-                    Application.DoEvents();
-                }
+                TestEnvironment.WaitFor(() => LockController.Current.LockState == LockController.LockStateEnum.Lock);
                 Assert.Equal(LockController.LockStateEnum.Lock, LockController.Current.LockState);
                 Assert.False(idle.IsRunning);
             }

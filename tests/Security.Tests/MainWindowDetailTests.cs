@@ -64,14 +64,6 @@ namespace galmeRo.mSecure.Tests
             control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }
 
-        private static void waitFor(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(20))
-            {
-                Application.DoEvents();
-            }
-        }
-
         [Fact]
         public void DetailViewShowsTheItemWithLinksMaskingNoteFooterAndFavorite()
         {
@@ -140,7 +132,7 @@ namespace galmeRo.mSecure.Tests
 
                     invoke(rows[8], "OnClick", EventArgs.Empty);
                     Assert.Equal("s3cret", Clipboard.GetText());
-                    waitFor(() => Clipboard.GetText() == " ");
+                    TestEnvironment.WaitFor(() => Clipboard.GetText() == " ");
                     Assert.Equal(" ", Clipboard.GetText());
                 }
             }
@@ -167,7 +159,7 @@ namespace galmeRo.mSecure.Tests
                     LinkLabel link = (LinkLabel)select(window, "Run")[1];
                     Assert.Empty(Modal.Answer(() => invoke(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0])), DialogResult.OK));
                     Assert.Equal("alice/s3cret", Clipboard.GetText());
-                    waitFor(() => File.Exists(Path.Combine(folder, "alice.txt")));
+                    TestEnvironment.WaitFor(() => File.Exists(Path.Combine(folder, "alice.txt")));
                     Assert.True(File.Exists(Path.Combine(folder, "alice.txt")));
 
                     link = (LinkLabel)select(window, "Broken")[1];
@@ -177,10 +169,9 @@ namespace galmeRo.mSecure.Tests
                     {
                         Assert.Empty(Modal.Answer(() => invoke(address, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(address.Links[0])), DialogResult.OK));
                     }
-                    Func<string[]> opened = () => File.Exists(TestEnvironment.Opened) ? File.ReadAllLines(TestEnvironment.Opened) : new string[0];
-                    waitFor(() => opened().Contains("mailto:me@web.example"));
-                    Assert.Contains("http://www.web.example", opened());
-                    Assert.Contains("mailto:me@web.example", opened());
+                    TestEnvironment.WaitFor(() => TestEnvironment.OpenedAddresses().Contains("mailto:me@web.example"));
+                    Assert.Contains("http://www.web.example", TestEnvironment.OpenedAddresses());
+                    Assert.Contains("mailto:me@web.example", TestEnvironment.OpenedAddresses());
                 }
             }
             finally

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using System.Windows.Forms;
 using galmeRo.mSecure.Controllers;
 using galmeRo.mSecure.Conversion;
@@ -259,10 +258,8 @@ namespace galmeRo.mSecure.Tests
                 {
                     window.Click(item);
                 }
-                Func<bool> opened = () => File.Exists(TestEnvironment.Opened) && links.All(File.ReadAllLines(TestEnvironment.Opened).Contains);
-                for (DateTime end = DateTime.Now.AddSeconds(10); !opened() && DateTime.Now < end; Thread.Sleep(20))
-                {
-                }
+                Func<bool> opened = () => links.All(TestEnvironment.OpenedAddresses().Contains);
+                TestEnvironment.WaitFor(opened);
                 Assert.True(opened());
             }
         }

@@ -3,7 +3,9 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using galmeRo.mSecure.Utilities;
 
 namespace galmeRo.mSecure.Tests
@@ -30,6 +32,25 @@ namespace galmeRo.mSecure.Tests
             File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + Opened + "'\n");
             System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>
+        /// The addresses given to xdg-open so far.
+        /// </summary>
+        public static string[] OpenedAddresses()
+        {
+            return File.Exists(Opened) ? File.ReadAllLines(Opened) : new string[0];
+        }
+
+        /// <summary>
+        /// Runs the message loop until done holds, for at most ten seconds.
+        /// </summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+            }
         }
 
         public static string NewFolder()
